@@ -1,0 +1,11 @@
+[System.Serializable]
+public class Dont_Destroy : UnityEngine.MonoBehaviour {
+	public Dont_Destroy() {
+	}
+	public virtual void Awake () {
+		// Keeps the whole GameObject, with its children, alive across scene loads.
+		UnityEngine.Object.DontDestroyOnLoad(((UnityEngine.Component)((UnityEngine.Component)this).transform).gameObject);
+	}
+	public virtual void Main() {
+	}
+}
