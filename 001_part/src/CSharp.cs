@@ -6,7 +6,7 @@ public class InstantDeathCollider : MonoBehaviour{
 	
 	public void  OnTriggerEnter ( Collider   col){
 		// Try to find and damage a player
-		FPSPlayer player = (FPSPlayer)(col.GetComponent(typeof(FPSPlayer)));
+		Drone_controle player = (Drone_controle)(col.GetComponent(typeof(Drone_controle)));
 		if( player )
 			player.ApplyDamage(10000.0f);
 			
@@ -35,7 +35,7 @@ public class InstantDeathCollider1 : MonoBehaviour{
 	
 	public void  OnTriggerEnter ( Collider   col){
 		// Try to find and damage a player
-		FPSPlayer player = (FPSPlayer)(col.GetComponent(typeof(FPSPlayer)));
+		Drone_controle player = (Drone_controle)(col.GetComponent(typeof(Drone_controle)));
 		if( player )
 			player.ApplyDamage(10000.0f);
 			

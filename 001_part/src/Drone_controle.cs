@@ -13,6 +13,9 @@ public class Drone_controle : UnityEngine.MonoBehaviour {
 	public float pPowerRotate;
 	public float pPowerPoderSpeed;
 	public float pRotateLopast;
+	public float pSpeedReal;
+	public bool pDead;
+	public float hitPoints;
 	private float pTtime;
 	public Drone_controle() {
 		this.pPowerAngel = 0.05f;
@@ -24,6 +27,7 @@ public class Drone_controle : UnityEngine.MonoBehaviour {
 		// of "w" the idle value is 30.
 		this.pRotateLopast = 20f;
 		this.pTtime = 2f;
+		this.hitPoints = 100f;
 	}
 	/// <summary>
 	/// The front camera starts off. Only a collision turns it on, and nothing shown turns it off
@@ -136,6 +140,26 @@ public class Drone_controle : UnityEngine.MonoBehaviour {
 		if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.DownArrow)) {
 			((UnityEngine.Component)this).GetComponent<UnityEngine.AudioSource>().pitch = 1f;
 		}
+		// Speed in km/h, for the scripts that read it and the parts that take SendSpeed.
+		this.pSpeedReal = ((UnityEngine.Component)this).GetComponent<UnityEngine.Rigidbody>().velocity.magnitude * 3.6f;
+		((UnityEngine.Component)this).BroadcastMessage("SendSpeed", this.pSpeedReal, UnityEngine.SendMessageOptions.DontRequireReceiver);
+	}
+	public virtual void ApplyDamage (float damage) {
+		// Ignored once at 0, so Detonate runs only once.
+		if (this.hitPoints <= 0) {
+			return;
+		}
+		this.hitPoints -= damage;
+		if (this.hitPoints <= 0) {
+			this.Detonate();
+		}
+	}
+	public virtual void Detonate () {
+		this.pDead = true;
+	}
+	public virtual void ApplyCameraFX2 () {
+		// Shakes the front camera.
+		this.pCamFrnt.GetComponent<UnityEngine.Animation>().Play();
 	}
 	public virtual void Main() {
 	}

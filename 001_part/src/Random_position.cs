@@ -45,6 +45,7 @@ public class Random_position : MonoBehaviour {
 	}
 
 	public virtual void  InstatObects () {
+		inst = (Transform)Instantiate (pInstantObj, pInstantPosition.position, pInstantPosition.rotation);
 	}
 
 	public virtual void  OnTriggerStay (Collider other) {

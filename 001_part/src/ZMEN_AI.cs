@@ -75,6 +75,7 @@ public class ZMEN_AI : MonoBehaviour {
 		Dist_to_Target_Max = Random.Range(15F, 20F);
 		RandRot = Random.Range(0F, 100F);
 		StartCoroutine_Auto(UpdateSphere());
+		StartCoroutine_Auto(UpdateRayVisota());
 		pSpeed = pSpeedWalk;
 		// A patrol starts at whichever waypoint pCurrentPoint names; values outside 1 to 4 leave
 		// target unset.
@@ -324,7 +325,7 @@ public class ZMEN_AI : MonoBehaviour {
 		if (Particle_Pistol) {
 			Particle_Pistol.Play();
 		}
-		Drone_controleNew TempPlayer = ((Drone_controleNew) obj_Attaked.GetComponent(typeof(Drone_controleNew)));
+		Drone_controle TempPlayer = ((Drone_controle) obj_Attaked.GetComponent(typeof(Drone_controle)));
 		// A drone whose pSpeedReal is 10 or more is never hit; the shot still plays sound and
 		// muzzle effect.
 		if ((TempPlayer) && !(TempPlayer.pSpeedReal >= 10)) {

@@ -452,16 +452,14 @@ public class ZOMB_AI : MonoBehaviour
 		pSpeed = 0;
 		pSpeedRotate = 4;
 		
-		// Plays a clip named "damage", which Start never adds; the hit clip is registered as
-		// "hit".
-		obj_Animate.GetComponent<Animation>().CrossFade("damage", 0.2f);
+		obj_Animate.GetComponent<Animation>().CrossFade("hit", 0.2f);
 		
 		Transform voice = (Transform)Instantiate(voice_auch, transform.position, transform.rotation);
 		Transform fx = (Transform)Instantiate(fx_gethit, transform.position, transform.rotation);		
 
 		ApplyDamage(damage);
 		
-		yield return new WaitForSeconds(obj_Animate.GetComponent<Animation>()["damage"].length);
+		yield return new WaitForSeconds(obj_Animate.GetComponent<Animation>()["hit"].length);
 		
 		pEnable = true;	
 	}

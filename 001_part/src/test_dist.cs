@@ -25,7 +25,7 @@ public class test_dist : MonoBehaviour
 	}
 	
 	public IEnumerator triggereDeley(){
-		Drone_controleNew player = (Drone_controleNew)DroneObj.GetComponent(typeof(Drone_controleNew));
+		Drone_controle player = (Drone_controle)DroneObj.GetComponent(typeof(Drone_controle));
 		
 		// Sound only above speed 30 while the drone is alive.
 		if(player.pSpeedReal > 30 & player.pDead == false){

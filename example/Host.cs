@@ -1,0 +1,142 @@
+// The commands a user types, run against the engine stand-in.
+using System;
+using System.Globalization;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+
+public static class Host
+{
+	static readonly CultureInfo inv = CultureInfo.InvariantCulture;
+
+	// Registers the three levels, loads one and runs its first frame.
+	public static void Start(int level)
+	{
+		Engine.Reset();
+		Levels.Register();
+		Engine.LoadLevel(level);
+		Engine.Step();
+	}
+
+	public static void Exec(string line)
+	{
+		string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0) return;
+		try {
+			if (!Run(w)) Engine.Print("unknown command: " + line.Trim());
+		} catch (FormatException) {
+			Engine.Print("bad number in: " + line.Trim());
+		} catch (IndexOutOfRangeException) {
+			Engine.Print("missing argument in: " + line.Trim());
+		}
+	}
+
+	static int Int(string s) { return int.Parse(s, inv); }
+	static float Float(string s) { return float.Parse(s, inv); }
+
+	static bool Run(string[] w)
+	{
+		switch (w[0]) {
+			case "frames": Engine.Run(Int(w[1])); return true;
+			case "key": {
+				int n = Int(w[2]);
+				Engine.SetKey(w[1], true);
+				Engine.Run(n);
+				Engine.SetKey(w[1], false);
+				Engine.Step();
+				return true;
+			}
+			case "axis": {
+				float v = Float(w[2]);
+				Engine.SetAxis(w[1], v);
+				return true;
+			}
+			case "touch": return Touch(w);
+			case "click": {
+				int n = w.Length > 2 ? Int(w[2]) : 10;
+				GameObject go = GameObject.Find(w[1]);
+				if (go == null) { Engine.Print("no active object named " + w[1]); return true; }
+				Engine.SetMouse(go, true);
+				Engine.Run(n);
+				Engine.SetMouse(go, false);
+				Engine.Step();
+				Engine.SetMouse(null, false);
+				Engine.Step();
+				return true;
+			}
+			case "gui":
+				Engine.ClickGui(string.Join(" ", w, 1, w.Length - 1));
+				Engine.Step();
+				return true;
+			case "screen": Engine.Print(Engine.ScreenText()); return true;
+			case "show": Show(string.Join(" ", w, 1, w.Length - 1)); return true;
+			case "load":
+				Application.LoadLevel(Int(w[1]));
+				Engine.Step();
+				return true;
+		}
+		return false;
+	}
+
+	static bool Touch(string[] w)
+	{
+		switch (w[1]) {
+			case "drag": {
+				Vector2 d = new Vector2(Float(w[2]), Float(w[3]));
+				int n = Int(w[4]);
+				Vector2 p = new Vector2(640, 360);
+				for (int i = 0; i < n; i++) {
+					p += d;
+					Engine.SetTouches(new Touch { fingerId = 0, position = p, deltaPosition = d, phase = TouchPhase.Moved });
+					Engine.Step();
+				}
+				Engine.SetTouches();
+				return true;
+			}
+			case "pinch": {
+				float d = Float(w[2]);
+				int n = Int(w[3]);
+				Vector2 a = new Vector2(600, 360), b = new Vector2(680, 360);
+				Vector2 da = new Vector2(-d / 2, 0), db = new Vector2(d / 2, 0);
+				for (int i = 0; i < n; i++) {
+					a += da; b += db;
+					Engine.SetTouches(new Touch { fingerId = 0, position = a, deltaPosition = da, phase = TouchPhase.Moved },
+						new Touch { fingerId = 1, position = b, deltaPosition = db, phase = TouchPhase.Moved });
+					Engine.Step();
+				}
+				Engine.SetTouches();
+				return true;
+			}
+			case "lift":
+				Engine.SetTouches(new Touch { fingerId = 0, position = new Vector2(640, 360), phase = TouchPhase.Ended });
+				Engine.Step();
+				Engine.SetTouches();
+				return true;
+		}
+		return false;
+	}
+
+	// The object's state and its scripts' public fields.
+	static void Show(string name)
+	{
+		GameObject go = Engine.Named(name);
+		if (go == null) { Engine.Print("no object named " + name); return; }
+		Transform t = go.transform;
+		Engine.Print(go.name + " active=" + go.activeInHierarchy + " position=" + t.position + " rotation=" + t.eulerAngles);
+		foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>()) {
+			StringBuilder sb = new StringBuilder("  " + mb.GetType().Name + (mb.enabled ? "" : " (disabled)") + ":");
+			foreach (FieldInfo f in mb.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+				sb.Append(" " + f.Name + "=" + Text(f.GetValue(mb)));
+			Engine.Print(sb.ToString());
+		}
+	}
+
+	static string Text(object v)
+	{
+		if (v is UnityEngine.Object o) return o ? o.name : "null";
+		if (v == null) return "null";
+		if (v is Array a) return "[" + a.Length + "]";
+		if (v is float f) return f.ToString("0.##", inv);
+		return Convert.ToString(v, inv);
+	}
+}

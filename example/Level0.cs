@@ -1,0 +1,9 @@
+// Level 0, the menu level.
+using UnityEngine;
+
+public static partial class Levels
+{
+	static void Menu()
+	{
+	}
+}
