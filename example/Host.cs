@@ -13,6 +13,7 @@ public static class Host
 	public static void Start(int level)
 	{
 		Engine.Reset();
+		Soomla.Store.StoreInventory.Reset();
 		Levels.Register();
 		Engine.LoadLevel(level);
 		Engine.Step();
@@ -71,8 +72,9 @@ public static class Host
 			case "screen": Engine.Print(Engine.ScreenText()); return true;
 			case "show": Show(string.Join(" ", w, 1, w.Length - 1)); return true;
 			case "load":
+				// The load happens at the end of this frame; the next one is the new level's first.
 				Application.LoadLevel(Int(w[1]));
-				Engine.Step();
+				Engine.Run(2);
 				return true;
 		}
 		return false;

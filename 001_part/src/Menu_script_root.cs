@@ -541,6 +541,7 @@ public class Menu_script_root : MonoBehaviour
         objExampleWindow.SendMessage("GiveBallans", coin);
         SoundPlay("Coin");
         scoreCount += coin;
+        objExampleWindow.SendMessage("GetBallans");
     }
 
     /// <summary>

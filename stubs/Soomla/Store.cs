@@ -102,6 +102,12 @@ namespace Soomla.Store
     {
         static Dictionary<string, int> balances = new Dictionary<string, int>();
 
+        /// <summary>Empties every balance: a new run starts with none (the host calls it at its start).</summary>
+        public static void Reset()
+        {
+            balances.Clear();
+        }
+
         public static int GetItemBalance(string itemId)
         {
             SoomlaStore.GetItem(itemId);

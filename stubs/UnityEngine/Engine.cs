@@ -327,8 +327,8 @@ namespace UnityEngine
 			GameObject copy = CopyTree(src, map);
 			copy.name = src.name + "(Clone)";
 			foreach (Object o in map.Values) if (o is Component c) Remap(c, map);
-			if (position.HasValue) copy.transform.position = position.Value;
-			if (rotation.HasValue) copy.transform.rotation = rotation.Value;
+			copy.transform.position = position ?? src.transform.position;
+			copy.transform.rotation = rotation ?? src.transform.rotation;
 			Print("instantiated: " + copy.name);
 			// Awake runs at once for an active copy, as in the engine.
 			foreach (MonoBehaviour mb in ScriptsIn(copy, true)) if (!mb.awoken) Awaken(mb);

@@ -64,8 +64,10 @@ namespace UnityEngine
 			List<string> lines = new List<string>(screenLines);
 			foreach (GameObject go in Scene) {
 				if (!go || !go.activeInHierarchy) continue;
-				foreach (GUIText g in go.GetComponents<GUIText>()) if (g.enabled && !string.IsNullOrEmpty(g.text)) lines.Add(g.text);
-				foreach (TextMesh t in go.GetComponents<TextMesh>()) if (!string.IsNullOrEmpty(t.text)) lines.Add(t.text);
+				foreach (Component c in go.GetComponents<Component>()) {
+					string text = c is GUIText g && g.enabled ? g.text : c is TextMesh t ? t.text : null;
+					if (!string.IsNullOrEmpty(text)) lines.Add(text);
+				}
 			}
 			return string.Join("\n", lines);
 		}
