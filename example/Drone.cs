@@ -78,21 +78,21 @@ public static partial class Levels
 		ball.AddComponent<Tennis_Ball>();
 		Engine.Prefab(ball);
 		return drone;
-	}
 
-	// A rotor with its trigger (a cube, so turning it changes nothing), leaf particles and contact
-	// sounds. It spins about its local z, turned to point up.
-	static Prop_fx_contact Prop(string name, GameObject drone, float x, float z)
-	{
-		GameObject go = Obj(name, drone, x, 0.05f, z);
-		go.transform.localRotation = Quaternion.Euler(-90, 0, 0);
-		go.layer = 2;
-		Box(go, 0.2f, 0.2f, 0.2f, true);
-		go.AddComponent<AudioSource>();
-		Prop_fx_contact p = go.AddComponent<Prop_fx_contact>();
-		p.pParticleFx_Collision_Plants = go.AddComponent<ParticleSystem>();
-		p.Root_Obj = drone; p.Audio_plants = Clip("leaves", 0.5f); p.Audio_contact_all = Clip("crash");
-		return p;
+		// A rotor with its trigger (a cube, so turning it changes nothing), leaf particles and contact
+		// sounds. It spins about its local z, turned to point up.
+		static Prop_fx_contact Prop(string name, GameObject drone, float x, float z)
+		{
+			GameObject go = Obj(name, drone, x, 0.05f, z);
+			go.transform.localRotation = Quaternion.Euler(-90, 0, 0);
+			go.layer = 2;
+			Box(go, 0.2f, 0.2f, 0.2f, true);
+			go.AddComponent<AudioSource>();
+			Prop_fx_contact p = go.AddComponent<Prop_fx_contact>();
+			p.pParticleFx_Collision_Plants = go.AddComponent<ParticleSystem>();
+			p.Root_Obj = drone; p.Audio_plants = Clip("leaves", 0.5f); p.Audio_contact_all = Clip("crash");
+			return p;
+		}
 	}
 
 	// The city's combat objects, placed about the drone at (0, 2, 0): the tree and the hedge

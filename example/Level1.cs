@@ -65,7 +65,9 @@ public static partial class Levels
 		Tornado tw = tornado.AddComponent<Tornado>();
 		tw.target = drone.transform;
 		tw.objTornado = Obj("Tornado_mesh", null, -40, 1, -40).transform;
+		// Tagged action, so the rotors pass through it without a crash.
 		GameObject cylinder = Obj("Tornado_cylinder", null, -40, 3, -40);
+		cylinder.tag = "action";
 		Box(cylinder, 6, 14, 6, true);
 		cylinder.AddComponent<tornado_collider>();
 		tw.objCylindr = cylinder.transform;
@@ -97,6 +99,7 @@ public static partial class Levels
 		rp.pRandTransform_03 = Obj("Spot_3", spots, 20, 1, -30).transform; rp.pRandTransform_04 = Obj("Spot_4", spots, 25, 1, -30).transform;
 		rp.pRandTransform_05 = Obj("Spot_5", spots, 30, 1, -30).transform;
 		GameObject zone = Obj("Random_trigger", null, 0, 2, -30);
+		zone.tag = "action";
 		Box(zone, 4, 4, 4, true);
 		Random_position rt = zone.AddComponent<Random_position>();
 		rt.ifTrigger = true;
