@@ -72,6 +72,7 @@ public static class Host
 			case "screen": Engine.Print(Engine.ScreenText()); return true;
 			case "show": Show(string.Join(" ", w, 1, w.Length - 1)); return true;
 			case "load":
+				if (Int(w[1]) < 0 || Int(w[1]) > 2) { Engine.Print("no level " + w[1]); return true; }
 				// The load happens at the end of this frame; the next one is the new level's first.
 				Application.LoadLevel(Int(w[1]));
 				Engine.Run(2);

@@ -49,13 +49,13 @@ namespace UnityEngine
 
 		public static void LoadLevel(int index)
 		{
+			if (!levels.TryGetValue(index, out Action build)) { Debug.LogError("Level " + index + " is not registered"); return; }
 			foreach (GameObject go in Scene.ToArray()) {
 				if (go.transform.root.gameObject.keep) continue;
 				Kill(go);
 			}
 			coroutines.RemoveAll(c => c.owner.gameObject.destroyed);
 			invokes.RemoveAll(i => i.mb.gameObject.destroyed);
-			if (!levels.TryGetValue(index, out Action build)) { Debug.LogError("Level " + index + " is not registered"); return; }
 			LoadedLevel = index;
 			Print("level: " + index);
 			build();
