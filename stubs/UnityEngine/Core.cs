@@ -80,7 +80,7 @@ namespace UnityEngine
 			if (activeFlag == value) return;
 			List<MonoBehaviour> before = Engine.ScriptsIn(this, true);
 			activeFlag = value;
-			if (!value) foreach (MonoBehaviour mb in before) Engine.Disabled(mb);
+			if (!value) { foreach (MonoBehaviour mb in before) Engine.Disabled(mb); Engine.StopInactive(); }
 			else foreach (MonoBehaviour mb in Engine.ScriptsIn(this, true)) Engine.Enabled(mb);
 		}
 
@@ -104,11 +104,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type)
 		{
 			foreach (Component c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
-			return null;
-		}
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components) if (!c.destroyed && c.GetType().Name == type) return c;
 			return null;
 		}
 		public T[] GetComponents<T>()
@@ -173,7 +168,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return pGameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return pGameObject.GetComponent(type); }
-		public Component GetComponent(string type) { return pGameObject.GetComponent(type); }
 		public T[] GetComponents<T>() { return pGameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return pGameObject.GetComponentInChildren<T>(); }
 		public Component GetComponentInChildren(Type type) { return pGameObject.GetComponentInChildren(type); }
@@ -218,11 +212,9 @@ namespace UnityEngine
 	public class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal IEnumerator routine;
 		internal float waitUntil;
 		internal int waitFrame;
-		internal Coroutine waitFor;
-		internal bool done;
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -231,19 +223,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
-		public Coroutine StartCoroutine(string method) { return StartCoroutine(method, null); }
-		public Coroutine StartCoroutine(string method, object value)
-		{
-			MethodInfo m = Engine.FindMethod(GetType(), method, value != null);
-			object[] args = m.GetParameters().Length == 1 ? new[] { Engine.Convert(value, m.GetParameters()[0].ParameterType) } : null;
-			return StartCoroutine((IEnumerator)m.Invoke(this, args));
-		}
-		public void StopCoroutine(string method) { Engine.StopCoroutines(this, method); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
-		public void Invoke(string method, float time) { Engine.Invoke(this, method, time, -1f); }
-		public void InvokeRepeating(string method, float time, float rate) { Engine.Invoke(this, method, time, rate); }
-		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-		public void CancelInvoke(string method) { Engine.CancelInvoke(this, method); }
+		public void Invoke(string method, float time) { Engine.Invoke(this, method, time); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -283,7 +263,7 @@ namespace UnityEngine
 
 		public Vector3 lossyScale { get { return pParent == null ? localScale : Vector3.Scale(pParent.lossyScale, localScale); } }
 		public Vector3 localPosition { get { return pLocalPosition; } set { pLocalPosition = value; } }
-		public Quaternion localRotation { get { return pLocalRotation; } set { pLocalRotation = value; } }
+		public Quaternion localRotation { get { return pLocalRotation; } set { pLocalRotation = value.normalized; } }
 		public Vector3 position
 		{
 			get { return pParent == null ? pLocalPosition : pParent.TransformPoint(pLocalPosition); }
@@ -292,7 +272,7 @@ namespace UnityEngine
 		public Quaternion rotation
 		{
 			get { return pParent == null ? pLocalRotation : pParent.rotation * pLocalRotation; }
-			set { pLocalRotation = pParent == null ? value : Quaternion.Inverse(pParent.rotation) * value; }
+			set { localRotation = pParent == null ? value : Quaternion.Inverse(pParent.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return pLocalRotation.eulerAngles; } set { pLocalRotation = Quaternion.Euler(value); } }
@@ -308,7 +288,6 @@ namespace UnityEngine
 			return new Vector3(s.x == 0 ? 0 : local.x / s.x, s.y == 0 ? 0 : local.y / s.y, s.z == 0 ? 0 : local.z / s.z);
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
 		public void Rotate(Vector3 eulers, Space relativeTo)
@@ -340,7 +319,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Print(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Engine.Print("Warning: " + message); }
 		public static void LogError(object message) { Engine.Print("Error: " + message); }
 		// Draws in the editor only: nothing here.
 		public static void DrawLine(Vector3 start, Vector3 end) { }

@@ -14,7 +14,7 @@ namespace UnityEngine
 		static Dictionary<int, Action> levels = new Dictionary<int, Action>();
 		static int pendingLevel = -1;
 		static List<Coroutine> coroutines = new List<Coroutine>();
-		static List<(MonoBehaviour mb, string method, float at, float rate)> invokes = new List<(MonoBehaviour, string, float, float)>();
+		static List<(MonoBehaviour mb, string method, float at)> invokes = new List<(MonoBehaviour, string, float)>();
 		static List<(Object obj, float at)> destroys = new List<(Object, float)>();
 		static Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
 
@@ -138,7 +138,7 @@ namespace UnityEngine
 		{
 			MethodInfo m = FindMethod(mb.GetType(), method, args.Length > 0);
 			if (m == null) return;
-			Invoke(mb, m, args.Length > 0 ? args[0] : null, args.Length > 0);
+			CallMethod(mb, m, args.Length > 0 ? args[0] : null);
 		}
 
 		internal static MethodInfo FindMethod(Type type, string name, bool withArg)
@@ -158,7 +158,7 @@ namespace UnityEngine
 			return found;
 		}
 
-		static void Invoke(MonoBehaviour mb, MethodInfo m, object value, bool hasValue)
+		static void CallMethod(MonoBehaviour mb, MethodInfo m, object value)
 		{
 			ParameterInfo[] ps = m.GetParameters();
 			object[] args = ps.Length == 1 ? new[] { Convert(value, ps[0].ParameterType) } : null;
@@ -187,12 +187,14 @@ namespace UnityEngine
 		{
 			bool received = false;
 			foreach (GameObject go in targets) {
+				// An inactive object gets no messages.
+				if (!go.activeInHierarchy) continue;
 				foreach (Component c in go.components.ToArray()) {
 					if (!(c is MonoBehaviour mb) || mb.destroyed) continue;
 					MethodInfo m = FindMethod(mb.GetType(), method, hasValue);
 					if (m == null) continue;
 					received = true;
-					Invoke(mb, m, value, hasValue);
+					CallMethod(mb, m, value);
 				}
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
@@ -214,75 +216,50 @@ namespace UnityEngine
 		// ---- coroutines and timers ----
 		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
 		{
-			Coroutine co = new Coroutine { owner = mb };
-			if (routine == null) { co.done = true; return co; }
+			Coroutine co = new Coroutine { owner = mb, routine = routine };
+			if (routine == null) return co;
 			if (!mb.gameObject.activeInHierarchy) {
 				Debug.LogError("Coroutine couldn't be started because the game object '" + mb.name + "' is inactive!");
-				co.done = true;
 				return co;
 			}
-			co.stack.Push(routine);
 			coroutines.Add(co);
 			Advance(co);
 			return co;
 		}
 
-		// Runs the coroutine up to its next yield and notes what it waits for.
+		// Runs the coroutine up to its next yield and notes how long it waits.
 		static void Advance(Coroutine co)
 		{
 			co.waitFrame = Time.frameCount + 1;
-			co.waitFor = null;
-			while (co.stack.Count > 0) {
-				IEnumerator top = co.stack.Peek();
-				bool more;
-				try { more = top.MoveNext(); } catch (Exception e) { LogException(e); more = false; co.stack.Clear(); }
-				if (!more) { if (co.stack.Count > 0) co.stack.Pop(); continue; }
-				object y = top.Current;
-				if (y is WaitForSeconds w) co.waitUntil = Time.time + w.seconds;
-				else if (y is Coroutine inner) co.waitFor = inner;
-				else if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
-				return;
-			}
-			co.done = true;
-			coroutines.Remove(co);
+			bool more;
+			try { more = co.routine.MoveNext(); } catch (Exception e) { LogException(e); more = false; }
+			if (!more) { coroutines.Remove(co); return; }
+			if (co.routine.Current is WaitForSeconds w) co.waitUntil = Time.time + w.seconds;
 		}
 
 		static void RunCoroutines()
 		{
 			foreach (Coroutine co in coroutines.ToArray()) {
-				if (co.done || !coroutines.Contains(co)) continue;
+				if (!coroutines.Contains(co)) continue;
 				if (co.owner.destroyed || co.owner.gameObject.destroyed) { coroutines.Remove(co); continue; }
 				if (Time.frameCount < co.waitFrame || Time.time < co.waitUntil - 0.0001f) continue;
-				if (co.waitFor != null && !co.waitFor.done) continue;
 				Advance(co);
 			}
 		}
 
-		internal static void StopCoroutines(MonoBehaviour mb, string method)
-		{
-			foreach (Coroutine co in coroutines.ToArray()) {
-				if (co.owner != mb) continue;
-				if (method != null && !co.stack.ToArray()[co.stack.Count - 1].GetType().Name.Contains("<" + method + ">")) continue;
-				co.done = true;
-				coroutines.Remove(co);
-			}
-		}
+		// A deactivated object's scripts lose their coroutines, enabled or not.
+		internal static void StopInactive() { coroutines.RemoveAll(c => !c.owner.gameObject.activeInHierarchy); }
 
-		internal static void Invoke(MonoBehaviour mb, string method, float time, float rate)
+		internal static void Invoke(MonoBehaviour mb, string method, float time)
 		{
-			invokes.Add((mb, method, Time.time + time, rate));
-		}
-		internal static void CancelInvoke(MonoBehaviour mb, string method)
-		{
-			invokes.RemoveAll(i => i.mb == mb && (method == null || i.method == method));
+			invokes.Add((mb, method, Time.time + time));
 		}
 		static void RunInvokes()
 		{
 			foreach (var i in invokes.ToArray()) {
-				if (Time.time < i.at - 0.0001f || !invokes.Contains(i)) continue;
+				if (Time.time < i.at - 0.0001f) continue;
 				invokes.Remove(i);
 				if (i.mb.destroyed || i.mb.gameObject.destroyed) continue;
-				if (i.rate >= 0) invokes.Add((i.mb, i.method, i.at + i.rate, i.rate));
 				Call(i.mb, i.method);
 			}
 		}
@@ -331,7 +308,7 @@ namespace UnityEngine
 			copy.transform.rotation = rotation ?? src.transform.rotation;
 			Print("instantiated: " + copy.name);
 			// Awake runs at once for an active copy, as in the engine.
-			foreach (MonoBehaviour mb in ScriptsIn(copy, true)) if (!mb.awoken) Awaken(mb);
+			foreach (MonoBehaviour mb in copy.GetComponentsInChildren<MonoBehaviour>()) if (!mb.awoken) Awaken(mb);
 			return original is GameObject ? copy : map[original];
 		}
 
@@ -472,7 +449,6 @@ namespace UnityEngine
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return prefs.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
 		public static void SetInt(string key, int value) { prefs[key] = value; }
-		public static float GetFloat(string key) { return prefs.TryGetValue(key, out object v) && v is float f ? f : 0f; }
 		public static void SetFloat(string key, float value) { prefs[key] = value; }
 		public static void DeleteAll() { prefs.Clear(); }
 	}
@@ -487,9 +463,7 @@ namespace UnityEngine
 
 	public static class QualitySettings
 	{
-		static int level;
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = index; Engine.Print("quality: " + index); }
-		public static int GetQualityLevel() { return level; }
+		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { Engine.Print("quality: " + index); }
 	}
 
 	public static class RenderSettings

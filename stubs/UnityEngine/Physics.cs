@@ -73,7 +73,6 @@ namespace UnityEngine
 			AddTorque(Vector3.Cross(position - transform.position, f), mode);
 		}
 		public void MoveRotation(Quaternion rot) { transform.rotation = rot; }
-		public void MovePosition(Vector3 position) { transform.position = position; }
 	}
 
 	public struct ContactPoint
@@ -89,7 +88,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
 		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
-		public Vector3 relativeVelocity { get; internal set; }
 	}
 
 	public struct RaycastHit
@@ -163,13 +161,14 @@ namespace UnityEngine
 						Deliver(a, m, b); Deliver(b, m, a);
 						continue;
 					}
+					// Solid contacts need a body that moves by physics.
+					if ((ra == null || ra.isKinematic) && (rb == null || rb.isKinematic)) { now.Remove((a, b)); continue; }
 					Vector3 normal = Separate(amin, amax, bmin, bmax, out float depth);
 					Vector3 point = (Vector3.Max(amin, bmin) + Vector3.Min(amax, bmax)) * 0.5f;
 					Push(ra, rb, normal, depth);
 					string cm = first ? "OnCollisionEnter" : "OnCollisionStay";
-					Vector3 rel = (ra != null ? ra.velocity : Vector3.zero) - (rb != null ? rb.velocity : Vector3.zero);
-					Deliver(a, cm, new Collision { collider = b, relativeVelocity = rel, contacts = new[] { new ContactPoint { point = point, normal = normal } } });
-					Deliver(b, cm, new Collision { collider = a, relativeVelocity = -rel, contacts = new[] { new ContactPoint { point = point, normal = -normal } } });
+					Deliver(a, cm, new Collision { collider = b, contacts = new[] { new ContactPoint { point = point, normal = normal } } });
+					Deliver(b, cm, new Collision { collider = a, contacts = new[] { new ContactPoint { point = point, normal = -normal } } });
 				}
 			}
 			foreach ((Collider a, Collider b) in touching) {
