@@ -118,6 +118,7 @@ public static partial class Levels
 		quad.AddComponent<Rigidbody>().mass = 20;
 		Box(Obj("Lamp_post", null, 20, 2, 1.8f), 0.4f, 4, 0.4f);
 		Box(Obj("Water", null, -6, 0.5f, 0), 4, 1, 4, true).gameObject.AddComponent<InstantDeathCollider>();
+		Box(Obj("Water2", null, -6, 0.5f, -6), 4, 1, 4, true).gameObject.AddComponent<InstantDeathCollider1>();
 
 		// The sentry gun tower faces the drone from 38 m, beyond its 30 m range; its rockets explode
 		// with one of three sounds.

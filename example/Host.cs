@@ -8,6 +8,8 @@ using UnityEngine;
 public static class Host
 {
 	static readonly CultureInfo inv = CultureInfo.InvariantCulture;
+	static readonly string[] keys = { "w", "s", "a", "d", "space", "up", "down", "left", "right", "r", "m", "2", "3" };
+	static readonly string[] axes = { "0X", "0Y", "1X", "1Y" };
 
 	// Registers the three levels, loads one and runs its first frame.
 	public static void Start(int level)
@@ -25,7 +27,7 @@ public static class Host
 		if (w.Length == 0) return;
 		try {
 			if (!Run(w)) Engine.Print("unknown command: " + line.Trim());
-		} catch (FormatException) {
+		} catch (Exception e) when (e is FormatException || e is OverflowException) {
 			Engine.Print("bad number in: " + line.Trim());
 		} catch (IndexOutOfRangeException) {
 			Engine.Print("missing argument in: " + line.Trim());
@@ -41,6 +43,7 @@ public static class Host
 			case "frames": Engine.Run(Int(w[1])); return true;
 			case "key": {
 				int n = Int(w[2]);
+				if (Array.IndexOf(keys, w[1]) < 0) { Engine.Print("no key " + w[1]); return true; }
 				Engine.SetKey(w[1], true);
 				Engine.Run(n);
 				Engine.SetKey(w[1], false);
@@ -49,6 +52,7 @@ public static class Host
 			}
 			case "axis": {
 				float v = Float(w[2]);
+				if (Array.IndexOf(axes, w[1]) < 0) { Engine.Print("no axis " + w[1]); return true; }
 				Engine.SetAxis(w[1], v);
 				return true;
 			}
@@ -65,10 +69,14 @@ public static class Host
 				Engine.Step();
 				return true;
 			}
-			case "gui":
-				Engine.ClickGui(string.Join(" ", w, 1, w.Length - 1));
-				Engine.Step();
+			case "gui": {
+				string label = string.Join(" ", w, 1, w.Length - 1);
+				if (!Engine.ScreenText().Contains("[" + label + "]")) { Engine.Print("no button " + label); return true; }
+				// The button takes the click in the next frame's OnGUI; the frame after shows the result.
+				Engine.ClickGui(label);
+				Engine.Run(2);
 				return true;
+			}
 			case "screen": Engine.Print(Engine.ScreenText()); return true;
 			case "show": Show(string.Join(" ", w, 1, w.Length - 1)); return true;
 			case "load":

@@ -455,18 +455,20 @@ public class FlightTests : Play
 	}
 
 	// The water kills the player; anything else entering it is destroyed: a body with its
-	// rigidbody, a bare part on its own.
-	[Fact]
-	public void WaterKillsThePlayerAndDestroysAnythingElse()
+	// rigidbody, a bare part on its own. Both pools, InstantDeathCollider and InstantDeathCollider1.
+	[Theory]
+	[InlineData(0)]
+	[InlineData(-6)]
+	public void WaterKillsThePlayerAndDestroysAnythingElse(float z)
 	{
 		Start(1);
-		GameObject crate = Thing("Crate", new Vector3(-6, 0.5f, 2), 0.5f, trigger: false);
+		GameObject crate = Thing("Crate", new Vector3(-6, 0.5f, z + 2), 0.5f, trigger: false);
 		crate.AddComponent<Rigidbody>().useGravity = false;
 		GameObject cart = new GameObject("Cart");
 		cart.AddComponent<Rigidbody>().useGravity = false;
-		Thing("Cart_wheel", new Vector3(-6, 0.5f, -1), 0.5f, trigger: false).transform.SetParent(cart.transform, true);
+		Thing("Cart_wheel", new Vector3(-6, 0.5f, z - 1), 0.5f, trigger: false).transform.SetParent(cart.transform, true);
 		Body.isKinematic = true;
-		Drone.transform.position = new Vector3(-6, 0.5f, 0);
+		Drone.transform.position = new Vector3(-6, 0.5f, z);
 		Do("frames 3");
 		Assert.True(Dc.pDead);
 		Assert.Equal(-9900, Dc.hitPoints);

@@ -11,9 +11,11 @@ public class Fire : MonoBehaviour
 		fire = Input.GetKey("space");
 
 		// Pressing fire with an empty machine gun starts its reload.
-		MachineGun pGun = GetComponentInChildren<MachineGun>();
-		if (Input.GetKeyDown("space") && pGun && pGun.GetBulletsLeft() == 0)
-			pGun.StartCoroutine(pGun.Reload());
+		if (Input.GetKeyDown("space")) {
+			MachineGun pGun = GetComponentInChildren<MachineGun>();
+			if (pGun && pGun.GetBulletsLeft() == 0)
+				pGun.StartCoroutine(pGun.Reload());
+		}
 
 		if (fire)
 			BroadcastMessage("Fire");

@@ -21,14 +21,15 @@ namespace Soomla.Store.Example
         }
 
         /// <summary>
-        /// The store is initialised once for the run, so balances survive a return to the menu.
+        /// The store is initialised once for the run, so a return to the menu does not join the
+        /// purchase event twice.
         /// </summary>
         public static void StartSoomla()
         {
             if (storeStarted)
                 return;
             storeStarted = true;
-            StoreEvents.OnItemPurchased += onItemPurchased;
+            StoreEvents.OnItemPurchased += OnItemPurchased;
             SoomlaStore.Initialize(new MuffinRushAssets());
         }
 
@@ -52,10 +53,8 @@ namespace Soomla.Store.Example
         /// <summary>
         /// The store has already given the item (and taken the coins for a part).
         /// </summary>
-        static void onItemPurchased(VirtualItem item)
+        static void OnItemPurchased(VirtualItem item)
         {
-            if (instance == null)
-                return;
             GameObject objRoot = GameObject.Find("0MENU_SCRIPT_ROOT");
             if (item is VirtualGood)
             {
@@ -69,7 +68,7 @@ namespace Soomla.Store.Example
             }
         }
 
-        void buy(string itemId)
+        void Buy(string itemId)
         {
             try
             {
@@ -98,7 +97,7 @@ namespace Soomla.Store.Example
                 {
                     GUI.Box(new Rect(Screen.width * 0.05f, y, fWidth, fRow * 0.9f), pack.Name);
                     if (GUI.Button(new Rect(Screen.width * 0.4f, y, fWidth, fRow * 0.9f), "Buy " + pack.ItemId))
-                        buy(pack.ItemId);
+                        Buy(pack.ItemId);
                     y += fRow;
                 }
             }
@@ -109,7 +108,7 @@ namespace Soomla.Store.Example
                     GUI.Box(new Rect(Screen.width * 0.05f, y, fWidth, fRow * 0.9f),
                         part.Name + ": " + StoreInventory.GetItemBalance(part.ItemId) + " (" + part.Price + " coins)");
                     if (GUI.Button(new Rect(Screen.width * 0.4f, y, fWidth, fRow * 0.9f), "Buy " + part.ItemId))
-                        buy(part.ItemId);
+                        Buy(part.ItemId);
                     y += fRow;
                 }
             }
