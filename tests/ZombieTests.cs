@@ -233,6 +233,21 @@ public class ZombieTests : Play
 		Assert.Equal(block == "Build_Both", o.Contains("instantiated: Zomby_fx_after_destroy(Clone)"));
 	}
 
+	// Another zombie within 1 m turns it to face away from that zombie's heading.
+	[Fact]
+	public void Zombie_turns_away_from_another_zombie_within_a_metre()
+	{
+		Start(2);
+		ZOMB_AI z = Script<ZOMB_AI>("Zomby");
+		Do("frames 160");
+		Put(z.gameObject, Quiet);
+		Block("Zomby_other", Quiet + new Vector3(0.5f, 0, 0), 0.6f, 2, 0.6f).transform.rotation = Quaternion.Euler(0, 40, 0);
+		// The next scan, within half a second, turns it to 40 + 180.
+		bool turned = false;
+		for (int i = 0; i < 30 && !turned; i++) { Do("frames 1"); turned = Mathf.Abs(z.transform.eulerAngles.y - 220) < 1; }
+		Assert.True(turned);
+	}
+
 	// The soldier takes a zombie and the armed man the drone only when the first thing on the
 	// line to it is that target.
 	[Theory]
