@@ -8,16 +8,8 @@ using Xunit;
 
 public class CityTests : Play
 {
-	static GameObject Drone { get { return Named("Drone"); } }
 
-	// Puts the drone at a point, at rest.
-	static void PutDrone(Vector3 p)
-	{
-		Drone.transform.position = p;
-		Drone.GetComponent<Rigidbody>().velocity = Vector3.zero;
-	}
 
-	static int Count(string text, string line) { return Regex.Matches(text, "^" + Regex.Escape(line) + "\r?$", RegexOptions.Multiline).Count; }
 
 	// ---- one test a job ----
 

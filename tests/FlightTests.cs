@@ -18,10 +18,9 @@ public class DroneLog : MonoBehaviour
 
 public class FlightTests : Play
 {
-	static GameObject Drone { get { return Named("Drone"); } }
 	static Drone_controle Dc { get { return Script<Drone_controle>("Drone"); } }
 	static Rigidbody Body { get { return Script<Rigidbody>("Drone"); } }
-	static int Count(string text, string part) { return Regex.Matches(text, Regex.Escape(part)).Count; }
+	static int Occurrences(string text, string part) { return Regex.Matches(text, Regex.Escape(part)).Count; }
 
 	// A box collider placed in the world, tagged as given.
 	static GameObject Thing(string name, Vector3 at, float size, string tag = "Untagged", bool trigger = true)
@@ -103,7 +102,7 @@ public class FlightTests : Play
 		Start(1);
 		MachineGun gun = Script<MachineGun>("MachineGun");
 		string shots = Do("key space 80");
-		Assert.True(Count(shots, "sound: MachineGun plays gun_shot") >= 30);
+		Assert.True(Occurrences(shots, "sound: MachineGun plays gun_shot") >= 30);
 		Assert.Contains("instantiated: Tennis_Ball(Clone)", shots);
 		Assert.Equal(0, gun.bulletsLeft);
 		string reload = Do("key space 1") + Do("frames 25");
@@ -144,8 +143,8 @@ public class FlightTests : Play
 	{
 		Start(1);
 		string o = Do("key space 30");
-		Assert.Equal(2, Count(o, "instantiated: Tennis_Ball(Clone)"));
-		Assert.Equal(2, Count(o, "sound: Ball_launcher plays ball_shot"));
+		Assert.Equal(2, Occurrences(o, "instantiated: Tennis_Ball(Clone)"));
+		Assert.Equal(2, Occurrences(o, "sound: Ball_launcher plays ball_shot"));
 		Assert.Equal(18, Script<Tennis_Ball_Launcher>("Ball_launcher").ammoCount);
 		Assert.True(Named("Tennis_Ball(Clone)").transform.position.x > 3);
 	}
@@ -172,7 +171,7 @@ public class FlightTests : Play
 
 		Start(1);
 		o = Do("key left 60");
-		Assert.Equal(1, Count(o, "plays crash"));
+		Assert.Equal(1, Occurrences(o, "plays crash"));
 		Assert.True(Dc.pDead);
 		Assert.All(Drone.GetComponentsInChildren<Prop_fx_contact>(), p => Assert.False(p.pAlive));
 	}
@@ -269,7 +268,7 @@ public class FlightTests : Play
 		gun.fireRate = rate;
 		Engine.SetKey("space", true);
 		string o = Do("frames 50");
-		Assert.Equal(shots, Count(o, "plays gun_shot"));
+		Assert.Equal(shots, Occurrences(o, "plays gun_shot"));
 	}
 
 	// The muzzle flash shows on the frames a shot lands and the gun rests between them.
@@ -384,7 +383,7 @@ public class FlightTests : Play
 		Assert.True(Body.velocity.y < -0.3f);
 		Assert.Equal(99, Dc.hitPoints);
 		o += Do("frames 30");
-		Assert.Equal(1, Count(o, "sound: " + rotor + " plays leaves"));
+		Assert.Equal(1, Occurrences(o, "sound: " + rotor + " plays leaves"));
 	}
 
 	// A rotor ignores things tagged action; anything else crashes the drone once.
@@ -398,7 +397,7 @@ public class FlightTests : Play
 		Assert.False(Dc.pDead);
 		sign.tag = "Untagged";
 		string o = Do("frames 60");
-		Assert.Equal(1, Count(o, "sound: PROP_FR plays crash"));
+		Assert.Equal(1, Occurrences(o, "sound: PROP_FR plays crash"));
 		Assert.True(Dc.pDead);
 		Assert.All(Drone.GetComponentsInChildren<Prop_fx_contact>(), p => Assert.False(p.pAlive));
 		Assert.Equal(new[] { "PROP_FR" }, log.broken);
@@ -432,9 +431,9 @@ public class FlightTests : Play
 		Assert.DoesNotContain("plays swoosh", Do("frames 50"));
 		Thing("Post_b", new Vector3(-1.5f, 2, 1.5f), 0.2f);
 		Thing("Post_c", new Vector3(-1.5f, 2, -1.5f), 0.2f);
-		Assert.Equal(1, Count(Do("frames 3"), "plays swoosh"));
+		Assert.Equal(1, Occurrences(Do("frames 3"), "plays swoosh"));
 		Assert.DoesNotContain("plays swoosh", Do("frames 20"));
-		Assert.Equal(1, Count(Do("frames 5"), "plays swoosh"));
+		Assert.Equal(1, Occurrences(Do("frames 5"), "plays swoosh"));
 	}
 
 	// The camera pod breaks once on anything but leaves or action things, when the drone goes

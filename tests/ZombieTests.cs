@@ -19,13 +19,7 @@ public class ZombieTests : Play
 	// A quiet spot, far from everyone.
 	static readonly Vector3 Quiet = new Vector3(-2, 1, -40);
 
-	static GameObject Drone { get { return Named("Drone"); } }
 
-	static void PutDrone(Vector3 p)
-	{
-		Drone.transform.position = p;
-		Drone.GetComponent<Rigidbody>().velocity = Vector3.zero;
-	}
 
 	static void Put(GameObject go, Vector3 p)
 	{
@@ -46,7 +40,6 @@ public class ZombieTests : Play
 		o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(o, value);
 	}
 
-	static int Count(string text, string line) { return Regex.Matches(text, "^" + Regex.Escape(line) + "\r?$", RegexOptions.Multiline).Count; }
 
 	// ---- one test a job ----
 
