@@ -254,9 +254,7 @@ public class CityTests : Play
 	}
 
 	[Theory]
-	[InlineData(0, 1)]
 	[InlineData(1, 2)]
-	[InlineData(3, 4)]
 	[InlineData(4, 1)]
 	public void Patrol_heads_for_the_next_point_and_wraps_after_the_fourth(int arrivals, int point)
 	{

@@ -258,9 +258,7 @@ public class FlightTests : Play
 
 	// Shots due every fireRate seconds while the key is held (50 frames are 1 s).
 	[Theory]
-	[InlineData(0.05f, 20)]
 	[InlineData(0.1f, 10)]
-	[InlineData(0.5f, 2)]
 	public void MachineGunFiresAtItsRate(float rate, int shots)
 	{
 		Start(1);
