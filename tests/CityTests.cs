@@ -193,9 +193,7 @@ public class CityTests : Play
 		Do("frames 200");
 		Unit_move mover = Script<Unit_move>("CityCar");
 		Assert.Equal(8, mover.pSpeed);
-		GameObject wall = new GameObject("Wall");
-		wall.transform.position = Named("Car_ray_finish").transform.position + new Vector3(0, 0, 0.5f);
-		wall.AddComponent<BoxCollider>();
+		GameObject wall = CarWall();
 		Do("frames 1");
 		Assert.Equal(2, mover.pSpeed);
 		for (int i = 1; i <= 20; i++) {
@@ -203,6 +201,30 @@ public class CityTests : Play
 			Do("frames 1");
 		}
 		Assert.Equal(speed, mover.pSpeed);
+	}
+
+	// A wall just past the end of the car's ray.
+	static GameObject CarWall()
+	{
+		GameObject wall = new GameObject("Wall");
+		wall.transform.position = Named("Car_ray_finish").transform.position + new Vector3(0, 0, 0.5f);
+		wall.AddComponent<BoxCollider>();
+		return wall;
+	}
+
+	[Fact]
+	public void Car_blocked_again_while_it_speeds_up_stays_stopped()
+	{
+		Start(1);
+		Named("Svetofor_Block_Rev").SetActive(false);
+		Do("frames 200");
+		GameObject wall = CarWall();
+		Do("frames 20");
+		wall.SetActive(false);
+		Do("frames 25");
+		wall.SetActive(true);
+		Do("frames 200");
+		Assert.Equal(0, Script<Unit_move>("CityCar").pSpeed);
 	}
 
 	[Fact]

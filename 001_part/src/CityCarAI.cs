@@ -102,11 +102,12 @@ public class CityCarAI : MonoBehaviour
 	{
 		BroadcastMessage("ChangeSpeed",2);
 		yield return new WaitForSeconds(1);
-		BroadcastMessage("ChangeSpeed",4);
+		// Each step re-checks the flag, so a path blocked again in the meantime keeps the car stopped.
+		if(pSwithOut)BroadcastMessage("ChangeSpeed",4);
 		yield return new WaitForSeconds(1);
-		BroadcastMessage("ChangeSpeed",6);
+		if(pSwithOut)BroadcastMessage("ChangeSpeed",6);
 		yield return new WaitForSeconds(1);
-		BroadcastMessage("ChangeSpeed",pMaxSpeed);
+		if(pSwithOut)BroadcastMessage("ChangeSpeed",pMaxSpeed);
 	}
 	
 	
