@@ -275,6 +275,19 @@ public class CityTests : Play
 		Assert.Equal("anim: Men_body " + anim, first?.Trim() ?? "anim: Men_body maleWalk");
 	}
 
+	[Fact]
+	public void Person_whose_drone_is_gone_goes_back_to_patrol_unhurt()
+	{
+		Start(1);
+		MEN_AI men = Script<MEN_AI>("Men");
+		for (int i = 0; i < 90; i++) { PutDrone(men.transform.position + new Vector3(1, 0, 0)); Do("frames 1"); }
+		UnityEngine.Object.Destroy(Drone);
+		float hp = men.hitPoints;
+		string o = Do("frames 500");
+		Assert.Equal(hp, men.hitPoints);
+		Assert.True(Count(o, "anim: Men_body maleWalk") > 0);
+	}
+
 	[Theory]
 	[InlineData(1, 2)]
 	[InlineData(4, 1)]

@@ -363,6 +363,8 @@ public virtual void MenToDroneEventManager ()
 	if(pDistOpaque)
 		if(obj_Attaked)
 		StartCoroutine(GetDistance ());
+	// Without a target nothing is near, so a lost target is not taken for one in contact.
+	if(!obj_Attaked) Dist_to_obj_Attack = Mathf.Infinity;
 	// Between 1.5 and Dist_to_Drone_max (8 or 9) units the person stands facing the target, or
 	// moves if fearful. Under 1.5 they react to contact. Farther away they patrol or idle.
 	if((Dist_to_obj_Attack > 1.5f) && (Dist_to_obj_Attack < Dist_to_Drone_max)) // если цель в радиусе видимости но не ближе чем
