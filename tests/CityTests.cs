@@ -153,8 +153,12 @@ public class CityTests : Play
 	public void Random_box_takes_a_spot_and_the_trigger_spawns_a_supply_while_the_drone_stays()
 	{
 		Start(1);
-		Vector3 box = Named("Random_box").transform.position;
-		Assert.Contains(Enumerable.Range(1, 4), i => Named("Spot_" + i).transform.position == box);
+		Random_position rp = Script<Random_position>("Random_box");
+		Assert.Contains(Enumerable.Range(1, 5), i => Named("Spot_" + i).transform.position == rp.transform.position);
+		// Over a few starts, each of the five spots is taken.
+		var spots = new System.Collections.Generic.HashSet<Vector3>();
+		for (int seed = 0; seed < 40; seed++) { UnityEngine.Random.InitState(seed); rp.Start(); spots.Add(rp.transform.position); }
+		Assert.Equal(5, spots.Count);
 		PutDrone(Named("Random_trigger").transform.position);
 		string o = Do("frames 65");
 		Assert.Equal(1, Count(o, "instantiated: Supply(Clone)"));

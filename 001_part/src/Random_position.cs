@@ -20,8 +20,8 @@ public class Random_position : MonoBehaviour {
 	}
 
 	public virtual void  Start () {
-		// Chooses which spawn point index to use.
-		pTransformPosCount = Random.Range (1, pMaxRand);
+		// Chooses which spawn point index to use, 1 to pMaxRand.
+		pTransformPosCount = Random.Range (1, pMaxRand + 1);
 		
 		// Trigger-mode objects keep their placed position and act only when the drone stays
 		// inside.
