@@ -71,6 +71,8 @@ public class CityTests : Play
 		Assert.False(Named("Svetofor_Block").activeSelf);
 		Do("frames 160");
 		Assert.Equal(Color.yellow, main.color);
+		// Every walk light is red, in the red lamp's place.
+		Assert.Equal(-3.467f, Named("Light_walk").transform.localPosition.y);
 		Do("frames 50");
 		Assert.Equal(Color.red, main.color);
 		Assert.Equal(Color.green, Named("Light_walk").GetComponent<Renderer>().material.color);

@@ -111,8 +111,8 @@ public void ChangeColorYellow(){
 	ObjSvetofor_Pesh_Rev.GetComponent<Renderer>().material.color = colorRed;
 	ObjSvetofor_Pesh_Rev2.GetComponent<Renderer>().material.color = colorRed;
 	
-	SetLocalY(ObjSvetofor_Pesh, -3.206f);
-	SetLocalY(ObjSvetofor_Pesh2, -3.206f);
+	SetLocalY(ObjSvetofor_Pesh, -3.467f);
+	SetLocalY(ObjSvetofor_Pesh2, -3.467f);
 	SetLocalY(ObjSvetofor_Pesh_Rev, -3.467f);
 	SetLocalY(ObjSvetofor_Pesh_Rev2, -3.467f);
 }
