@@ -16,6 +16,14 @@ public class ZombieTests : Play
 		void BrokeParts(string part) { parts.Add(part); }
 	}
 
+	// Counts the deaths a zombie tells its spawner of.
+	public class Spawner : MonoBehaviour
+	{
+		public int live, kills;
+		void Zomb_Count_Update(bool up) { live += up ? 1 : -1; }
+		void Zomb_Count_Kill_Update(bool up) { if (up) kills++; }
+	}
+
 	// A quiet spot, far from everyone.
 	static readonly Vector3 Quiet = new Vector3(-2, 1, -40);
 
@@ -48,6 +56,8 @@ public class ZombieTests : Play
 	{
 		Start(2);
 		ZOMB_AI z = Script<ZOMB_AI>("Zomby");
+		Spawner spawner = new GameObject("Zomby_Generator").AddComponent<Spawner>();
+		SetField(Named("Roof_Zomby_Model").transform.parent.GetComponent<ZOMB_AI>(), "objGenerator", spawner.gameObject);
 		Assert.Contains("anim: Zomby_Model start", output.ToString());
 		string o = Do("frames 300");
 		Assert.Contains("anim: Zomby_Model walk", o);
@@ -58,6 +68,8 @@ public class ZombieTests : Play
 		// The roof zombie walked off the edge.
 		Assert.Contains("instantiated: Zomby_Ragdoll(Clone)", o);
 		Assert.Equal(1, Count(o, "destroyed: Zomby"));
+		// Its one death is counted once.
+		Assert.Equal((-1, 1), (spawner.live, spawner.kills));
 	}
 
 	[Fact]

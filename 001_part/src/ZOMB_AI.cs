@@ -192,13 +192,7 @@ public class ZOMB_AI : MonoBehaviour
 		
 		if(hitVisota.distance > 3)
 		{
-		
-			if(objGenerator)
-			{
-				objGenerator.BroadcastMessage("Zomb_Count_Update", false, SendMessageOptions.RequireReceiver);
-				objGenerator.BroadcastMessage("Zomb_Count_Kill_Update", true, SendMessageOptions.RequireReceiver);	
-			}
-			
+			// DestroyRagdoll tells the spawner of the death.
 			DestroyRagdoll();
 			
 		}
