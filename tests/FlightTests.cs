@@ -76,9 +76,14 @@ public class FlightTests : Play
 		Do("frames 5");
 		Vector3 pad = Named("Gamepad_Drone").transform.eulerAngles, math = Named("Gamepad_Drone_Math").transform.eulerAngles;
 		Assert.Equal(15, pad.x, 1);
-		Assert.Equal(90, pad.y, 1);
+		// The yaw stick turns the heading at 90 degrees a second, and it stays when let go.
+		Assert.Equal(9, pad.y, 1);
 		Assert.Equal(16, math.x, 1);
 		Assert.Equal(6, Named("Gamepad_Drone").transform.position.y, 1);
+		Do("axis 0X 0");
+		Do("frames 5");
+		Assert.Equal(9, Named("Gamepad_Drone").transform.eulerAngles.y, 1);
+		Assert.Equal(9, Named("Gamepad_Drone_Math").transform.eulerAngles.y, 1);
 	}
 
 	[Fact]

@@ -22,6 +22,8 @@ public class test_controll : MonoBehaviour
 	
 	public Vector3 eulerAngleVelocity;
 	public Vector3 eulerAngleVelocityYaw;
+	
+	float pYaw;
 
 	
 	void Start ()
@@ -50,9 +52,10 @@ public class test_controll : MonoBehaviour
 		eulerAngleVelocity = new Vector3(xRotation * angel_rotate, yRotation * speed_yaw, zRotation * angel_rotate);
 		eulerAngleVelocityYaw = new Vector3(0,yRotation * speed_rotate,0);
 		
-		// MoveRotation sets an absolute orientation from the stick values, so centred sticks
-		// return the drone to level.
-		Quaternion deltaRotation = Quaternion.Euler(eulerAngleVelocity);
+		// The yaw stick turns the heading at speed_yaw degrees a second. MoveRotation sets an
+		// absolute tilt from the other sticks, so centred sticks return the drone to level.
+		pYaw += eulerAngleVelocity.y * Time.deltaTime;
+		Quaternion deltaRotation = Quaternion.Euler(eulerAngleVelocity.x, pYaw, eulerAngleVelocity.z);
 		GetComponent<Rigidbody>().MoveRotation(deltaRotation);
 	}
 }

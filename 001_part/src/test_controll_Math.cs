@@ -23,6 +23,8 @@ public class test_controll_Math : MonoBehaviour
 	public Vector3 eulerAngleVelocity;
 	public Vector3 eulerAngleVelocityYaw;
 	
+	float pYaw;
+	
 	
 	void Start ()
 	{
@@ -46,8 +48,9 @@ public class test_controll_Math : MonoBehaviour
 		eulerAngleVelocity = new Vector3(xRotation * angel_rotate, yRotation * speed_yaw, zRotation * angel_rotate);
 		eulerAngleVelocityYaw = new Vector3(0,yRotation * speed_rotate,0);
 		
-		// Absolute orientation from the sticks, as in test_controll.
-		Quaternion deltaRotation = Quaternion.Euler(eulerAngleVelocity);
+		// Heading turned by the yaw stick and absolute tilt, as in test_controll.
+		pYaw += eulerAngleVelocity.y * Time.deltaTime;
+		Quaternion deltaRotation = Quaternion.Euler(eulerAngleVelocity.x, pYaw, eulerAngleVelocity.z);
 		GetComponent<Rigidbody>().MoveRotation(deltaRotation);
 		
 		this.GetComponent<Rigidbody>().AddRelativeForce(Vector3.up * 9.81f); //постоянный подъем
