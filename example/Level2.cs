@@ -116,7 +116,7 @@ public static partial class Levels
 			GameObject go = Obj(name, null, x, 1, z);
 			Box(go, 0.6f, 2, 0.6f);
 			ZMEN_AI ai = go.AddComponent<ZMEN_AI>();
-			ai.obj_Animate = Model(name + "_Model", go, "maleIdle", "maleWalk", "maleRun", "maleGetHit", fire, "maleDeath01", "maleDeath02");
+			ai.obj_Animate = Model(name + "_Model", go, "maleIdle", "maleWalk", "maleRun", "maleGetHit", fire, "maleDeath01", "maleDeath02", "maleDeath03");
 			ai.Particle_Pistol = Obj(name + "_Flash", go, 0, 0.5f, 0.5f).AddComponent<ParticleSystem>();
 			ai.ifNotPatroll = true;
 			ai.Layer = 1 << 0;

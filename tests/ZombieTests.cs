@@ -102,7 +102,7 @@ public class ZombieTests : Play
 
 		GameObject zmen = Named("ZMen2");
 		zmen.SendMessage("ApplyDamage", 100f);
-		Assert.Matches("anim: ZMen2_Model maleDeath0[12]", output.ToString());
+		Assert.Matches("anim: ZMen2_Model maleDeath0[123]", output.ToString());
 		Assert.False(zmen.GetComponent<Collider>().enabled);
 		Assert.Contains("destroyed: ZMen2", Do("frames 400"));
 	}
@@ -188,7 +188,7 @@ public class ZombieTests : Play
 		Do("frames 1");
 		string o = output.ToString();
 		Assert.Equal(ragdoll, o.Contains("instantiated: Zomby_Ragdoll(Clone)"));
-		Assert.Equal(!ragdoll, Regex.IsMatch(o, "anim: Zomby_Model destroy3?\r?\n"));
+		Assert.Equal(!ragdoll, Regex.IsMatch(o, "anim: Zomby_Model destroy[23]?\r?\n"));
 		o = Do("frames 360");
 		Assert.Equal(!ragdoll, o.Contains("anim: Zomby_Model undergound"));
 		GameObject coin = Named("Coin_Bonus");
@@ -294,7 +294,7 @@ public class ZombieTests : Play
 		}
 		Assert.Contains("particles: ZMen_Flash", o);
 		Assert.Equal(hit, h.hits.Count > 0);
-		foreach (string part in h.parts) Assert.Contains(part, new[] { "PROP_FL_LUCH", "PROP_FR_LUCH", "CAM_LUCH" });
+		foreach (string part in h.parts) Assert.Contains(part, new[] { "PROP_FL_LUCH", "PROP_FR_LUCH", "CAM_LUCH", "UP_LUCH" });
 	}
 
 	// The ground unit stops within its distance (10 to 29) of the drone and moves on beyond it.

@@ -75,7 +75,8 @@ public class MEN_PILOT : MonoBehaviour
         yield return new WaitForSeconds(obj_Animate.GetComponent<Animation>()["maleGetHit"].length);
 
         pEnable = true;
-        StopMove();
+        // A pilot killed by this hit keeps his death clip.
+        if (ifAlive) StopMove();
     }
 
     public virtual void ApplyDamage( float damage )
@@ -136,7 +137,7 @@ public class MEN_PILOT : MonoBehaviour
         gameObject.GetComponent<Collider>().enabled = false;
         // Without DontRequireReceiver, Unity logs an error if nothing on the drone handles
         // Detonate.
-        obj_Attaked.BroadcastMessage("Detonate");
+        if (obj_Attaked) obj_Attaked.BroadcastMessage("Detonate");
 
         // The object is removed halfway through the death clip, and that also ends its running
         // coroutines.

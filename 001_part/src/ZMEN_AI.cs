@@ -329,7 +329,7 @@ public class ZMEN_AI : MonoBehaviour {
 		// A drone whose pSpeedReal is 10 or more is never hit; the shot still plays sound and
 		// muzzle effect.
 		if ((TempPlayer) && !(TempPlayer.pSpeedReal >= 10)) {
-			int pRandomGunPopadanie = Random.Range(1, 8);
+			int pRandomGunPopadanie = Random.Range(1, 9);
 			// Low rolls deal 30; higher rolls deal 100 and break the drone part matching the roll.
 			if ((pRandomGunPopadanie < 5)) {
 				obj_Attaked.BroadcastMessage("GetHit", 30, SendMessageOptions.DontRequireReceiver);
@@ -392,7 +392,7 @@ public class ZMEN_AI : MonoBehaviour {
 		ifSeeToTargetAttack = false;
 		pSpeed = 0;
 		pSpeedRotate = 0;
-		int randAnim = Random.Range(1, 3);
+		int randAnim = Random.Range(1, 4);
 		if ((randAnim == 1)) {
 			obj_Animate.GetComponent<Animation>().CrossFade("maleDeath01", 0.2F);
 		} else if ((randAnim == 2)) {

@@ -16,6 +16,7 @@ public class ZOMB_AI : MonoBehaviour
 	Transform ContactTrans; //обьект с которым столкнулась жертва
 	bool ifContactToZomb; //если столкновение с другим зомбаком
 	bool ifContactToBuild; //если столкновение со строением
+	bool pLastRotLeft; // the last one-sided turn, kept for both rays hitting
 	GameObject objGenerator;
 
 	public bool ifNotPatroll;
@@ -241,6 +242,7 @@ public class ZOMB_AI : MonoBehaviour
 	{ 
 	Collider[] colliders = Physics.OverlapSphere(transform.position, Dist_to_Target_Max, Layer);
 	// тут все объекты которые найдены в сфере с радиусом Dist_to_Target_Max	
+	ifContactToZomb = false;
 	
 		for(int i =0; i < colliders.Length; i++) // перем тут только объекты которые именно колидеры
 		{
@@ -279,8 +281,7 @@ public class ZOMB_AI : MonoBehaviour
 			}
 			}
 			
-			// Each collider in the loop overwrites ifContactToZomb, so only the last Zomby entry
-			// in the array decides the flag.
+			// Cleared before the loop, so any Zomby entry within a metre keeps the flag set.
 			if(colliders[i].GetComponent<Collider>().name.Contains("Zomby"))
 			if(PTempDist < 1)
 			{	
@@ -292,16 +293,10 @@ public class ZOMB_AI : MonoBehaviour
 				// Faces the opposite of the other zombie's heading to separate the two.
 				transform.rotation = Quaternion.AngleAxis( ContactTrans.eulerAngles.y + 180, Vector3.up);	
 			}
-			else
-			{			
-				ifContactToZomb = false;
-			}
 		}
 		
 	RaycastHit hitRayLeft = new RaycastHit(); 	
 	RaycastHit hitRayRight = new RaycastHit(); 	
-	// Reset to false every scan, so in the both-sides case pRotContactRay is always -35.
-	bool pLastRotLeft = false;
 		
 			// Only one side hitting turns away from that side: left hit gives +35 degrees, right
 			// hit gives -35. Hits on zombies, people or cars do not count as buildings.
@@ -564,8 +559,8 @@ public class ZOMB_AI : MonoBehaviour
 		pSpeed = 0;
 		pSpeedRotate = 0;
 		
-		// Random.Range(1,3) returns 1 or 2, so the "destroy2" branch is never taken.
-		int pRand = Random.Range(1, 3);
+		// The integer Range leaves out its maximum, so this is 1, 2 or 3.
+		int pRand = Random.Range(1, 4);
 		
 		if(pRand == 1)
 		obj_Animate.GetComponent<Animation>().CrossFade("destroy", 0.2f);
@@ -621,6 +616,9 @@ public class ZOMB_AI : MonoBehaviour
 	}
 	
 	public void DestroyRagdoll(){
+		// A zombie dies once, however many cars reach it in one scan.
+		if(ifAlive == false)
+			return;
 		pEnable = false;
 		ifAlive = false;
 		ifSeeToTargetAttack = false;

@@ -14,7 +14,8 @@ public class tree_scale : MonoBehaviour
 		transform.localScale = new Vector3(myScale, myScale, myScale);
 		
 		Quaternion rotation = transform.localRotation;
-		rotation.y = Random.Range(0f, 1f);
+		// A random turn about the vertical, on top of the placed rotation.
+		rotation = Quaternion.AngleAxis(Random.Range(0f, 360f), Vector3.up) * rotation;
 		transform.localRotation = rotation;
 	}
 	
