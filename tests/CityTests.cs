@@ -9,9 +9,7 @@ using Xunit;
 public class CityTests : Play
 {
 
-
-
-	// ---- one test a job ----
+	// ---- played from the start ----
 
 	[Fact]
 	public void Tornado_follows_the_drone_then_spins_and_lifts_it_inside()

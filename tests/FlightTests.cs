@@ -1,4 +1,4 @@
-// Level 1, the drone and its combat (jobs 21-33): one test a job through the city level and typed
+// Level 1, the drone and its combat: played through the city level and typed
 // commands, then the rules they rest on.
 using System.Collections.Generic;
 using System.Linq;
@@ -40,10 +40,10 @@ public class FlightTests : Play
 		Body.velocity = new Vector3(kmh / 3.6f, 0, 0);
 	}
 
-	// ---- one test a job ----
+	// ---- played from the start ----
 
 	[Fact]
-	public void Job21_KeysClimbSinkTurnAndMoveTheDrone()
+	public void KeysClimbSinkTurnAndMoveTheDrone()
 	{
 		Start(1);
 		DroneLog log = Drone.AddComponent<DroneLog>();
@@ -68,7 +68,7 @@ public class FlightTests : Play
 	}
 
 	[Fact]
-	public void Job22_GamepadAxesSetTheAttitudeWhileTheLiftHolds()
+	public void GamepadAxesSetTheAttitudeWhileTheLiftHolds()
 	{
 		Start(1);
 		Do("axis 1X 0.5");
@@ -87,7 +87,7 @@ public class FlightTests : Play
 	}
 
 	[Fact]
-	public void Job23_GimbalEasesToItsAngleAndKeepsItsYawWhileFiring()
+	public void GimbalEasesToItsAngleAndKeepsItsYawWhileFiring()
 	{
 		Start(1);
 		Named("Gimbal").transform.localRotation = Quaternion.Euler(0, 60, 0);
@@ -102,7 +102,7 @@ public class FlightTests : Play
 	}
 
 	[Fact]
-	public void Job24_FireKeyFiresBothWeaponsAndReloadsAnEmptyGun()
+	public void FireKeyFiresBothWeaponsAndReloadsAnEmptyGun()
 	{
 		Start(1);
 		MachineGun gun = Script<MachineGun>("MachineGun");
@@ -117,7 +117,7 @@ public class FlightTests : Play
 	}
 
 	[Fact]
-	public void Job25_MachineGunHitsAndPushesTheQuadCycle()
+	public void MachineGunHitsAndPushesTheQuadCycle()
 	{
 		Start(1);
 		DroneLog log = Named("QuadroCycle").AddComponent<DroneLog>();
@@ -133,7 +133,7 @@ public class FlightTests : Play
 	}
 
 	[Fact]
-	public void Job26_SentryRocketsExplodeWithARandomSound()
+	public void SentryRocketsExplodeWithARandomSound()
 	{
 		Start(1);
 		string o = Do("key down 100") + Do("frames 90");
@@ -144,7 +144,7 @@ public class FlightTests : Play
 	}
 
 	[Fact]
-	public void Job27_TennisBallsFlyAheadOnePerReload()
+	public void TennisBallsFlyAheadOnePerReload()
 	{
 		Start(1);
 		string o = Do("key space 30");
@@ -155,7 +155,7 @@ public class FlightTests : Play
 	}
 
 	[Fact]
-	public void Job28_SentryTurnsAndFiresOnlyOnceTheDroneIsInRange()
+	public void SentryTurnsAndFiresOnlyOnceTheDroneIsInRange()
 	{
 		Start(1);
 		Assert.DoesNotContain("Rocket", Do("frames 50"));
@@ -165,7 +165,7 @@ public class FlightTests : Play
 	}
 
 	[Fact]
-	public void Job29_LeavesCostDamageAndTheBuildingCrashesTheDrone()
+	public void LeavesCostDamageAndTheBuildingCrashesTheDrone()
 	{
 		Start(1);
 		string o = Do("key right 50");
@@ -182,14 +182,14 @@ public class FlightTests : Play
 	}
 
 	[Fact]
-	public void Job30_TheHedgeRustlesWhenTheDroneFliesIn()
+	public void TheHedgeRustlesWhenTheDroneFliesIn()
 	{
 		Start(1);
 		Assert.Contains("sound: Bush plays bush_rustle", Do("key right 60") + Do("frames 30"));
 	}
 
 	[Fact]
-	public void Job31_AHardLandingBreaksTheCameraPodOnce()
+	public void AHardLandingBreaksTheCameraPodOnce()
 	{
 		Start(1);
 		DroneLog log = Drone.AddComponent<DroneLog>();
@@ -199,7 +199,7 @@ public class FlightTests : Play
 	}
 
 	[Fact]
-	public void Job32_PassingTheLampPostFastSwooshesAndShakesTheCamera()
+	public void PassingTheLampPostFastSwooshesAndShakesTheCamera()
 	{
 		Start(1);
 		string o = Do("key up 150");
@@ -208,7 +208,7 @@ public class FlightTests : Play
 	}
 
 	[Fact]
-	public void Job33_TheWaterKillsTheDrone()
+	public void TheWaterKillsTheDrone()
 	{
 		Start(1);
 		Do("key down 40");

@@ -1,4 +1,4 @@
-// Level 0, the menu: jobs 1-20 of JOBS.md run from the start through held buttons, IMGUI buttons,
+// Level 0, the menu: played from the start through held buttons, IMGUI buttons,
 // touches and keys; then the rules the menu rests on.
 using System;
 using System.Linq;
@@ -45,10 +45,10 @@ public class MenuTests : Play
 	// Counts the lines of the output that contain the text.
 	static int Lines(string output, string text) { return output.Split('\n').Count(l => l.Contains(text)); }
 
-	// ---- the jobs ----
+	// ---- played from the start ----
 
 	[Fact]
-	public void Job01_menu_start_seeds_prefs_shows_balance_then_gives_bonus_tips_and_ads()
+	public void menu_start_seeds_prefs_shows_balance_then_gives_bonus_tips_and_ads()
 	{
 		Start(0);
 		string start = output.ToString();
@@ -74,7 +74,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job02_holding_a_button_sends_its_action_once_and_an_early_release_cancels()
+	public void holding_a_button_sends_its_action_once_and_an_early_release_cancels()
 	{
 		Start(0);
 		Assert.Equal(0, Lines(Do("click Btn_Help 2"), "Snd_BtnPush"));
@@ -86,7 +86,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job03_an_upgrade_panel_opens_alone_with_the_camera_on_it_and_BACK_returns()
+	public void an_upgrade_panel_opens_alone_with_the_camera_on_it_and_BACK_returns()
 	{
 		Start(0);
 		Do("click Btn_Motor");
@@ -100,7 +100,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job04_fitting_an_owned_frame_marks_saves_it_and_moves_the_motors()
+	public void fitting_an_owned_frame_marks_saves_it_and_moves_the_motors()
 	{
 		Menu(("Frame_Progress_Pref", 2));
 		Do("click Btn_Frame");
@@ -117,7 +117,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job05_buying_a_frame_with_the_bonus_fits_it_charges_the_store_and_gives_the_part()
+	public void buying_a_frame_with_the_bonus_fits_it_charges_the_store_and_gives_the_part()
 	{
 		Start(0);
 		Do("frames 50");
@@ -137,7 +137,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job06_buying_the_zombie_unlock_opens_and_selects_level_21()
+	public void buying_the_zombie_unlock_opens_and_selects_level_21()
 	{
 		Menu(("TempScore", 299));
 		Assert.Contains("Snd_Error", Do("click Btn_UnlockZombie"));
@@ -159,7 +159,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job07_the_coin_shop_asks_the_billing_which_does_not_pay_and_BACK_returns()
+	public void the_coin_shop_asks_the_billing_which_does_not_pay_and_BACK_returns()
 	{
 		Start(0);
 		Do("click Btn_GetCoins");
@@ -176,7 +176,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job08_the_parts_shop_buys_a_part_with_store_coins_and_raises_its_tier()
+	public void the_parts_shop_buys_a_part_with_store_coins_and_raises_its_tier()
 	{
 		Menu(("TempScore", 150));
 		Do("click Btn_Parts");
@@ -196,7 +196,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job09_the_profile_opens_the_sign_in_window_and_BACK_returns()
+	public void the_profile_opens_the_sign_in_window_and_BACK_returns()
 	{
 		Start(0);
 		Do("click Btn_Profile");
@@ -208,7 +208,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job10_help_shows_the_touch_or_gamepad_picture_and_BACK_returns()
+	public void help_shows_the_touch_or_gamepad_picture_and_BACK_returns()
 	{
 		Start(0);
 		Do("click Btn_Help");
@@ -221,7 +221,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job11_credits_show_the_text_open_the_music_link_and_BACK_returns()
+	public void credits_show_the_text_open_the_music_link_and_BACK_returns()
 	{
 		Start(0);
 		Do("click Btn_Credits");
@@ -233,7 +233,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job12_tips_turn_and_I_got_it_saves_the_next_and_shows_the_finger_hints_once()
+	public void tips_turn_and_I_got_it_saves_the_next_and_shows_the_finger_hints_once()
 	{
 		Start(0);
 		Do("frames 50");
@@ -252,7 +252,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job13_the_map_aims_both_cameras_at_the_map_and_BACK_at_the_drone()
+	public void the_map_aims_both_cameras_at_the_map_and_BACK_at_the_drone()
 	{
 		Start(0);
 		Do("click Btn_Map");
@@ -273,7 +273,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job14_the_orbit_camera_turns_on_a_drag_zooms_on_a_pinch_and_spins_slowly()
+	public void the_orbit_camera_turns_on_a_drag_zooms_on_a_pinch_and_spins_slowly()
 	{
 		Start(0);
 		Do("frames 30");
@@ -297,7 +297,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job15_start_game_saves_the_score_closes_the_store_hides_ads_fades_and_loads_level_1()
+	public void start_game_saves_the_score_closes_the_store_hides_ads_fades_and_loads_level_1()
 	{
 		Start(0);
 		Do("frames 50");
@@ -314,7 +314,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job16_exit_game_fades_and_quits_after_two_seconds()
+	public void exit_game_fades_and_quits_after_two_seconds()
 	{
 		Start(0);
 		Do("click Btn_ExitGame");
@@ -331,7 +331,7 @@ public class MenuTests : Play
 	[InlineData("Buy", "Snd_Buy", true, true)]
 	[InlineData("Coin", "Snd_Coin", true, false)]
 	[InlineData("Nothing", null, false, false)]
-	public void Job17_each_sound_plays_its_source_buy_and_coin_also_shake(string sound, string source, bool shake, bool flash)
+	public void each_sound_plays_its_source_buy_and_coin_also_shake(string sound, string source, bool shake, bool flash)
 	{
 		Start(0);
 		string played = Said(() => Named("0MENU_SCRIPT_ROOT").SendMessage("SoundPlay", sound));
@@ -344,14 +344,14 @@ public class MenuTests : Play
 	[Theory]
 	[InlineData(1, true)]
 	[InlineData(0, false)]
-	public void Job17_the_menu_music_plays_only_when_switched_on(int music, bool plays)
+	public void the_menu_music_plays_only_when_switched_on(int music, bool plays)
 	{
 		Menu(("isMusicSwith_Pref", music));
 		Assert.Equal(plays, output.ToString().Split("level: 0").Last().Contains("Snd_Music plays"));
 	}
 
 	[Fact]
-	public void Job18_key_m_unlocks_21_levels_and_key_r_clears_all_prefs()
+	public void key_m_unlocks_21_levels_and_key_r_clears_all_prefs()
 	{
 		Start(0);
 		Do("key m 1");
@@ -362,7 +362,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job19_the_store_bridge_gives_only_the_ten_parts_moves_coins_and_reports_the_balance()
+	public void the_store_bridge_gives_only_the_ten_parts_moves_coins_and_reports_the_balance()
 	{
 		Start(0);
 		GameObject bridge = Named("ExampleWindow");
@@ -379,7 +379,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job20_ads_show_on_the_menu_and_a_bought_coin_pack_removes_them_for_good()
+	public void ads_show_on_the_menu_and_a_bought_coin_pack_removes_them_for_good()
 	{
 		Start(0);
 		Assert.Contains("Unity ad shown", Do("frames 100"));

@@ -49,7 +49,7 @@ public class ZombieTests : Play
 	}
 
 
-	// ---- one test a job ----
+	// ---- played from the start ----
 
 	[Fact]
 	public void Zombies_rise_wander_chase_and_attack_a_victim_and_one_falls_off_a_roof()
