@@ -6,7 +6,7 @@ public class InstantDeathCollider : MonoBehaviour{
 	
 	public void  OnTriggerEnter ( Collider   col){
 		// Try to find and damage a player
-		Drone_controle player = (Drone_controle)(col.GetComponent(typeof(Drone_controle)));
+		Drone_controle player = col.GetComponent<Drone_controle>();
 		if( player )
 			player.ApplyDamage(10000.0f);
 			
@@ -35,7 +35,7 @@ public class InstantDeathCollider1 : MonoBehaviour{
 	
 	public void  OnTriggerEnter ( Collider   col){
 		// Try to find and damage a player
-		Drone_controle player = (Drone_controle)(col.GetComponent(typeof(Drone_controle)));
+		Drone_controle player = col.GetComponent<Drone_controle>();
 		if( player )
 			player.ApplyDamage(10000.0f);
 			
@@ -97,7 +97,7 @@ public class Lampochki : MonoBehaviour{
 	public virtual void  Update (){
 		
 		if(ifAnim){
-		pTimer +=1*Time.deltaTime;
+		pTimer +=Time.deltaTime;
 		// With Delta 1 the light goes dark only while pTimer is between 0.5 and 0.55 seconds, then
 		// comes back on and the timer restarts at 1 second.
 		if(pTimer>pDelta/2 && pTimer<pDelta/2+0.05f){
@@ -135,12 +135,12 @@ public class Luch_fx_contact : MonoBehaviour{
 	}
 
 	public virtual void  OnTriggerStay ( Collider   other  ){
-		if(other.GetComponent<Collider>().tag == "leaves"){
+		if(other.tag == "leaves"){
 			if(pAlive){
 			}
 		}else{
 		// Objects tagged "action" never count as a hit.
-		if(other.GetComponent<Collider>().tag == "action")return;
+		if(other.tag == "action")return;
 			//включаем эффекты
 			if(pAlive){
 				// Speed is truncated to int, so 7.9 counts as 7.
@@ -148,7 +148,7 @@ public class Luch_fx_contact : MonoBehaviour{
 					// Clears pAlive before broadcasting, so later OnTriggerStay calls while still
 					// touching never break parts twice.
 					inputAlive(false);
-					Root_Obj.BroadcastMessage("BrokeParts",this.gameObject.name.ToString(),SendMessageOptions.DontRequireReceiver);
+					Root_Obj.BroadcastMessage("BrokeParts",gameObject.name,SendMessageOptions.DontRequireReceiver);
 					Root_Obj.BroadcastMessage("Off_Cam_h2d",SendMessageOptions.DontRequireReceiver);
 				}
 			}

@@ -130,7 +130,4 @@ public class CityCarAI : MonoBehaviour
 			wheel_RR_Back.transform.Rotate(Vector3.left,  -rotateSpeed ,Space.Self );
 		}
 	}
-	
-	
-	virtual public void Main(){}
 }

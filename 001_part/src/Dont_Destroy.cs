@@ -4,8 +4,6 @@ public class Dont_Destroy : UnityEngine.MonoBehaviour {
 	}
 	public virtual void Awake () {
 		// Keeps the whole GameObject, with its children, alive across scene loads.
-		UnityEngine.Object.DontDestroyOnLoad(((UnityEngine.Component)((UnityEngine.Component)this).transform).gameObject);
-	}
-	public virtual void Main() {
+		DontDestroyOnLoad(gameObject);
 	}
 }

@@ -128,8 +128,8 @@ public virtual IEnumerator GetHit ( float damage )
 	pSpeedRotate = 4;
 	if(gameObject.name=="Men") obj_Animate.GetComponent<Animation> ().CrossFade ( "maleGetHit", 0.2f );
 	else if(gameObject.name=="Women")obj_Animate.GetComponent<Animation> ().CrossFade ( "getHit", 0.2f );
-	Transform voice = Instantiate(voice_auch, transform.position, transform.rotation) as Transform;
-	Transform fx = Instantiate( fx_gethit, transform.position, transform.rotation ) as Transform;
+	Instantiate(voice_auch, transform.position, transform.rotation);
+	Instantiate( fx_gethit, transform.position, transform.rotation );
 	if (obj_Attaked)
 	{
 		obj_Attaked.BroadcastMessage("AplyScoreName", "Attack Human! ", SendMessageOptions.DontRequireReceiver);
@@ -154,11 +154,11 @@ public virtual void ApplyDamage ( float damage )
 {
 	// Once hit points reach zero, further damage is ignored, so Destroy starts only once. At 100
 	// hit points, twenty GetHit(5) calls kill.
-	if (!(hitPoints > 0))
+	if (hitPoints <= 0)
 		return;
 
 	hitPoints -= damage;
-	if (!(hitPoints > 0))
+	if (hitPoints <= 0)
 		StartCoroutine(Destroy());
 }
 public virtual IEnumerator Attack () 
@@ -170,7 +170,7 @@ public virtual IEnumerator Attack ()
 	if(gameObject.name=="Men") obj_Animate.GetComponent<Animation> ().CrossFade ( "maleMelee04", 0.2f );
 	else if(gameObject.name=="Women")obj_Animate.GetComponent<Animation> ().CrossFade ( "meleeAttack04", 0.2f );
 	
-	Transform voice = Instantiate(voice_attack, transform.position, transform.rotation) as Transform;
+	Instantiate(voice_attack, transform.position, transform.rotation);
 	if (obj_Attaked) obj_Attaked.BroadcastMessage("GetHit", 30, SendMessageOptions.DontRequireReceiver);
 	if (obj_Attaked && obj_Attaked.GetComponent<Rigidbody>())
 			{
@@ -191,7 +191,7 @@ public virtual IEnumerator Uklon ()
 	pSpeedRotate = 6;
 	if(gameObject.name=="Men") obj_Animate.GetComponent<Animation> ().CrossFade ( "maleSideDodge", 0.2f );
 	else if(gameObject.name=="Women")obj_Animate.GetComponent<Animation> ().CrossFade ( "dodgeLeft", 0.2f );
-	Transform voice = Instantiate(voice_interest, transform.position, transform.rotation) as Transform;
+	Instantiate(voice_interest, transform.position, transform.rotation);
 	if(gameObject.name=="Men")yield return new WaitForSeconds(obj_Animate.GetComponent<Animation>()["maleSideDodge"].length);
 	else if(gameObject.name=="Women")yield return new WaitForSeconds(obj_Animate.GetComponent<Animation>()["dodgeLeft"].length);
 	pEnable = true;
@@ -205,7 +205,7 @@ public virtual IEnumerator Croach ()
 	pSpeedRotate = 6;
 	if(gameObject.name=="Men") obj_Animate.GetComponent<Animation> ().CrossFade ( "maleCrouch", 0.2f );
 	else if(gameObject.name=="Women")obj_Animate.GetComponent<Animation> ().CrossFade ( "crouch", 0.2f );
-	Transform voice = Instantiate(voice_interest2, transform.position, transform.rotation) as Transform;
+	Instantiate(voice_interest2, transform.position, transform.rotation);
 	if(gameObject.name=="Men")yield return new WaitForSeconds(obj_Animate.GetComponent<Animation>()["maleCrouch"].length);
 	else if(gameObject.name=="Women")yield return new WaitForSeconds(obj_Animate.GetComponent<Animation>()["crouch"].length);
 	pEnable = true;
@@ -219,7 +219,7 @@ public virtual IEnumerator Block ()
 	pSpeedRotate = 6;
 	if(gameObject.name=="Men") obj_Animate.GetComponent<Animation> ().CrossFade ( "maleDuckBlock", 0.2f );
 	else if(gameObject.name=="Women") obj_Animate.GetComponent<Animation> ().CrossFade ( "duckBlock", 0.2f );
-	Transform voice = Instantiate(voice_interest3, transform.position, transform.rotation) as Transform;
+	Instantiate(voice_interest3, transform.position, transform.rotation);
 	if(gameObject.name=="Men")yield return new WaitForSeconds(obj_Animate.GetComponent<Animation>()["maleDuckBlock"].length);
 	else if(gameObject.name=="Women")yield return new WaitForSeconds(obj_Animate.GetComponent<Animation>()["duckBlock"].length);
 	pEnable = true;
@@ -235,8 +235,8 @@ pSpeed = 0;
 pSpeedRotate = 0;
 if(gameObject.name=="Men") obj_Animate.GetComponent<Animation> ().CrossFade ( "maleDeath01", 0.2f );
 else if(gameObject.name=="Women")obj_Animate.GetComponent<Animation> ().CrossFade ( "death01", 0.2f );
-var voice = Instantiate(voice_destroy, transform.position, transform.rotation) as Transform;
-var fx = Instantiate(fx_destroy, transform.position, transform.rotation) as Transform;
+Instantiate(voice_destroy, transform.position, transform.rotation);
+Transform fx = Instantiate(fx_destroy, transform.position, transform.rotation);
 Vector3 fxPosition = fx.position;
 fxPosition.y = fxPosition.y - 0.6f;
 fx.position = fxPosition;
@@ -398,8 +398,5 @@ public virtual void ChangeTargetPatrol()
 	// Set to 0 so the increment below wraps the route back to point 1.
 	pCurrentPoint = 0;}
 	pCurrentPoint ++;
-}
-
-public virtual void Main () {
 }
 }

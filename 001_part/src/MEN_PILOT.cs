@@ -62,8 +62,8 @@ public class MEN_PILOT : MonoBehaviour
         pEnable = false;
 
         obj_Animate.GetComponent<Animation>().CrossFade("maleGetHit", 0.2f);
-        Transform voice = (Transform)Instantiate(voice_auch, transform.position, transform.rotation);
-        Transform fx = (Transform)Instantiate(fx_gethit, transform.position, transform.rotation);
+        Instantiate(voice_auch, transform.position, transform.rotation);
+        Instantiate(fx_gethit, transform.position, transform.rotation);
         if (obj_Attaked)
         {
             // With DontRequireReceiver these pass silently if nothing on the drone handles the
@@ -96,7 +96,7 @@ public class MEN_PILOT : MonoBehaviour
         pEnable = false;
 
         obj_Animate.GetComponent<Animation>().CrossFade("maleSideDodge", 0.2f);
-        Transform voice = (Transform)Instantiate(voice_interest, transform.position, transform.rotation);
+        Instantiate(voice_interest, transform.position, transform.rotation);
         yield return new WaitForSeconds(obj_Animate.GetComponent<Animation>()["maleSideDodge"].length);
 
         pEnable = true;
@@ -107,7 +107,7 @@ public class MEN_PILOT : MonoBehaviour
         pEnable = false;
 
         obj_Animate.GetComponent<Animation>().CrossFade("maleCrouch", 0.2f);
-        Transform voice = (Transform)Instantiate(voice_interest2, transform.position, transform.rotation);
+        Instantiate(voice_interest2, transform.position, transform.rotation);
         yield return new WaitForSeconds(obj_Animate.GetComponent<Animation>()["maleCrouch"].length);
 
         pEnable = true;
@@ -118,7 +118,7 @@ public class MEN_PILOT : MonoBehaviour
         pEnable = false;
 
         obj_Animate.GetComponent<Animation>().CrossFade("maleDuckBlock", 0.2f);
-        Transform voice = (Transform)Instantiate(voice_interest3, transform.position, transform.rotation);
+        Instantiate(voice_interest3, transform.position, transform.rotation);
         yield return new WaitForSeconds(obj_Animate.GetComponent<Animation>()["maleDuckBlock"].length);
 
         pEnable = true;
@@ -130,8 +130,8 @@ public class MEN_PILOT : MonoBehaviour
         ifAlive = false;
 
         obj_Animate.GetComponent<Animation>().CrossFade("maleDeath01", 0.2f);
-        Transform voice = (Transform)Instantiate(voice_destroy, transform.position, transform.rotation);
-        Transform fx = (Transform)Instantiate(fx_destroy, transform.position, transform.rotation);
+        Instantiate(voice_destroy, transform.position, transform.rotation);
+        Transform fx = Instantiate(fx_destroy, transform.position, transform.rotation);
         fx.position = new Vector3(fx.position.x, fx.position.y - 0.6f, fx.position.z);
         // Switching the collider off keeps rays and further damage from reaching the dying pilot.
         gameObject.GetComponent<Collider>().enabled = false;
@@ -148,6 +148,4 @@ public class MEN_PILOT : MonoBehaviour
         pEnable = true;
 
     }
-
-    public virtual void Main() { }
 }

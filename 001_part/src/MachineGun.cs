@@ -104,7 +104,6 @@ public class MachineGun : MonoBehaviour
 
         Vector3 direction = transform.TransformDirection(Vector3.forward);
         RaycastHit hit;
-        hit = new RaycastHit();
 
 
         if (Physics.Raycast(transform.position, direction, out hit, range))
@@ -144,7 +143,7 @@ public class MachineGun : MonoBehaviour
                     if (hitParticlesZomb)
                     {                       
                         yield return new WaitForSeconds(pDelta * Time.deltaTime);
-                        GameObject Hit_Zomb = (GameObject)Instantiate(hitParticlesZomb, hit.point, Quaternion.FromToRotation(Vector3.forward, hit.normal));
+                        Instantiate(hitParticlesZomb, hit.point, Quaternion.FromToRotation(Vector3.forward, hit.normal));
                     }
 
                     if (soundShootPopadanie)
@@ -190,6 +189,4 @@ public class MachineGun : MonoBehaviour
     {
         return bulletsLeft;
     }
-
-    public virtual void Main() { }
 }

@@ -19,9 +19,9 @@ public class Prop_fx_contact_physics : MonoBehaviour {
 	}
 
 	public virtual void  OnTriggerStay (Collider other) {
-		if ((other.GetComponent<Collider>().name == "Cat_palm2") ||
-		    (other.GetComponent<Collider>().name == "Tree_Derevo") ||
-		    (other.GetComponent<Collider>().name == "Tree_Palm"))
+		if ((other.name == "Cat_palm2") ||
+		    (other.name == "Tree_Derevo") ||
+		    (other.name == "Tree_Palm"))
 		{
 			return;
 		}

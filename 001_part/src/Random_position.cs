@@ -45,12 +45,12 @@ public class Random_position : MonoBehaviour {
 	}
 
 	public virtual void  InstatObects () {
-		inst = (Transform)Instantiate (pInstantObj, pInstantPosition.position, pInstantPosition.rotation);
+		inst = Instantiate (pInstantObj, pInstantPosition.position, pInstantPosition.rotation);
 	}
 
 	public virtual void  OnTriggerStay (Collider other) {
 		if (ifTrigger) {
-			if (other.GetComponent<Collider>().name == "Drone") {
+			if (other.name == "Drone") {
 				ifCollide = true;
 			}
 		}
@@ -58,7 +58,7 @@ public class Random_position : MonoBehaviour {
 
 	public virtual void  OnTriggerExit (Collider other) {
 		if (ifTrigger) {
-			if (other.GetComponent<Collider>().name == "Drone") {
+			if (other.name == "Drone") {
 			}
 		}
 	}

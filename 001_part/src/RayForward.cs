@@ -14,7 +14,6 @@ public class RayForward : MonoBehaviour {
 
 	public virtual void OnForwardRay () {
 		RaycastHit hit;
-		hit = new RaycastHit ();
 		// Casts along world +X, not the object's facing, up to 100 units, every frame.
 		if (Physics.Raycast (transform.position, Vector3.right, out hit, 100f)) {
 			Collider col = hit.collider;

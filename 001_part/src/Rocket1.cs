@@ -22,7 +22,7 @@ public class Rocket1 : MonoBehaviour {
 	}
 	
 	public virtual void  Kill () {
-		ParticleEmitter emitter = (ParticleEmitter) GetComponentInChildren(typeof(ParticleEmitter));
+		ParticleEmitter emitter = GetComponentInChildren<ParticleEmitter>();
 		if (emitter)
 			emitter.emit = false;
 		// Children are detached so trail particles outlive the destroyed rocket.

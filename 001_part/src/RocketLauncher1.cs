@@ -13,7 +13,7 @@ public class RocketLauncher1 : MonoBehaviour {
 	public virtual void  Fire () {
 		if (Time.time > reloadTime + lastShot && ammoCount > 0)
 		{
-			Rigidbody clone = (Rigidbody) Instantiate(projectile, transform.position, transform.rotation);
+			Rigidbody clone = Instantiate(projectile, transform.position, transform.rotation);
 			clone.velocity = transform.TransformDirection(new Vector3(0, 0, initialSpeed));
 			// Stops the rocket from hitting the shooter's own collider as it spawns.
 			Physics.IgnoreCollision(clone.GetComponent<Collider>(), transform.root.GetComponent<Collider>());

@@ -110,12 +110,12 @@ public class SOLDER_AI : MonoBehaviour
 		for (int i = 0; i < colliders.Length; i++) {
 			if(colliders[i])
 			{
-				if(colliders[i].GetComponent<Collider>().name == "Zomby")
+				if(colliders[i].name == "Zomby")
 				{
 					// Skips the soldier's own collider so it never targets itself.
 					if(colliders[i].GetComponent<Collider>()!= GetComponent<Collider>())
 					{
-					float PTempDist = Vector3.Distance (transform.position, colliders[i].GetComponent<Collider>().transform.position);
+					float PTempDist = Vector3.Distance (transform.position, colliders[i].transform.position);
 					// OverlapSphere matches bounds that touch the sphere, so this centre-to-centre
 					// check is stricter.
 					if(PTempDist < Dist_to_Target_Max)
@@ -123,13 +123,13 @@ public class SOLDER_AI : MonoBehaviour
 						RaycastHit hit;
 						// Line of sight: the first thing hit must itself be named "Zomby", though
 						// it need not be the same collider.
-						if (Physics.Linecast (transform.position, colliders[i].GetComponent<Collider>().transform.position, out hit))
+						if (Physics.Linecast (transform.position, colliders[i].transform.position, out hit))
 						{
 							if (hit.collider.name == "Zomby")
 							{
-                                obj_Attaked=colliders[i].GetComponent<Collider>().gameObject;
+                                obj_Attaked=colliders[i].gameObject;
 
-                                Debug.DrawLine(transform.position, colliders[i].GetComponent<Collider>().transform.position, Color.yellow);
+                                Debug.DrawLine(transform.position, colliders[i].transform.position, Color.yellow);
                                 //-> Понимаем что это действительно противоположный отряд
 							}
 						}
@@ -243,8 +243,8 @@ public class SOLDER_AI : MonoBehaviour
 		pSpeed = 0;
 		pSpeedRotate = 4;
 		obj_Animate.GetComponent<Animation>().CrossFade("hit", 0.2f);
-		Transform voice = (Transform)Instantiate(voice_auch, transform.position, transform.rotation);
-		Transform fx = (Transform)Instantiate(fx_gethit, transform.position, transform.rotation);
+		Instantiate(voice_auch, transform.position, transform.rotation);
+		Instantiate(fx_gethit, transform.position, transform.rotation);
 		//end anim hit//
 		ApplyDamage(damage);
 		//FearRespawnEvent//
@@ -267,7 +267,7 @@ public class SOLDER_AI : MonoBehaviour
 		pSpeed = 0;
 		pSpeedRotate = 6;
 		obj_Animate.GetComponent<Animation>().CrossFade("attack", 0.2f);
-		Transform voice = (Transform)Instantiate(voice_attack, transform.position, transform.rotation);
+		Instantiate(voice_attack, transform.position, transform.rotation);
 		// Sent to the target and its children. A missing receiver is not an error.
 		obj_Attaked.BroadcastMessage ("GetHit", 30, SendMessageOptions.DontRequireReceiver);
 		if (obj_Attaked.GetComponent<Rigidbody>()) {
@@ -288,7 +288,7 @@ public class SOLDER_AI : MonoBehaviour
 		obj_Animate.GetComponent<Animation>().CrossFade("attack", 0.2f);
 		// Short delay so the shot lands inside the attack crossfade.
 		yield return new WaitForSeconds(0.2f);
-		Transform voice = (Transform)Instantiate(voice_attack, transform.position, transform.rotation);
+		Instantiate(voice_attack, transform.position, transform.rotation);
 		if(Particle_Pistol) Particle_Pistol.Play();
 		float pRandomGunPopadanie = UnityEngine.Random.Range(0.0f,1.0f);
 		// 50% chance to hit.
@@ -309,7 +309,7 @@ public class SOLDER_AI : MonoBehaviour
 		pSpeed = 0;
 		pSpeedRotate = 6;
 		obj_Animate.GetComponent<Animation>().CrossFade("uklon", 0.2f);
-		Transform voice = (Transform)Instantiate(voice_interest, transform.position, transform.rotation);
+		Instantiate(voice_interest, transform.position, transform.rotation);
 		print("uklon");
 		//anim attack stop
 		yield return new WaitForSeconds(obj_Animate.GetComponent<Animation>()["uklon"].length);
@@ -321,7 +321,7 @@ public class SOLDER_AI : MonoBehaviour
 		pSpeed = 0;
 		pSpeedRotate = 6;
 		obj_Animate.GetComponent<Animation>().CrossFade("croach", 0.2f);
-		Transform voice = (Transform)Instantiate(voice_interest2, transform.position, transform.rotation);
+		Instantiate(voice_interest2, transform.position, transform.rotation);
 		print("croach");
 		//anim attack stop
 		yield return new WaitForSeconds(obj_Animate.GetComponent<Animation>()["croach"].length);
@@ -333,7 +333,7 @@ public class SOLDER_AI : MonoBehaviour
 		pSpeed = 0;
 		pSpeedRotate = 6;
 		obj_Animate.GetComponent<Animation>().CrossFade("block", 0.2f);
-		Transform voice = (Transform)Instantiate(voice_interest3, transform.position, transform.rotation);
+		Instantiate(voice_interest3, transform.position, transform.rotation);
 		print("block");
 		//anim attack stop
 		yield return new WaitForSeconds(obj_Animate.GetComponent<Animation>()["block"].length);
@@ -347,11 +347,10 @@ public class SOLDER_AI : MonoBehaviour
 		pSpeed = 0;
 		pSpeedRotate = 0;
 		obj_Animate.GetComponent<Animation>().CrossFade("destroy", 0.2f);
-		Transform voice = (Transform)Instantiate(voice_destroy, transform.position, transform.rotation);
-		Transform fx = (Transform)Instantiate(fx_destroy, transform.position, transform.rotation);
-		float pPos = fx.position.y - 0.6f;
+		Instantiate(voice_destroy, transform.position, transform.rotation);
+		Transform fx = Instantiate(fx_destroy, transform.position, transform.rotation);
 		Vector3 pVect = fx.position;
-		pVect.y = pPos;
+		pVect.y -= 0.6f;
 		fx.position = pVect;
 		// A disabled collider makes other soldiers drop this one as a target in Update.
 		gameObject.GetComponent<Collider>().enabled=false;
@@ -451,7 +450,7 @@ public class SOLDER_AI : MonoBehaviour
 		
 		if(!ifNotPatroll)
 		{
-		pTempDistance = UnityEngine.Vector3.Distance(transform.position, target.position);
+		pTempDistance = Vector3.Distance(transform.position, target.position);
 		// pFlag lets ChangeTarget fire once per arrival, and it re-arms when the soldier is more
 		// than 0.75 from the target.
 		if (pTempDistance < 1)

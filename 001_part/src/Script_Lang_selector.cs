@@ -9,11 +9,11 @@ public class Script_Lang_selector : MonoBehaviour {
         // Lang_selector is private and set to "en" here, so Awake picks Lang_EN. A TextMesh must
         // be on the same object.
         if (Lang_selector == "en")
-        {(GetComponent(typeof(TextMesh)) as TextMesh).text = Lang_EN;}
+        {GetComponent<TextMesh>().text = Lang_EN;}
         else if (Lang_selector == "fr")
-        {(GetComponent(typeof(TextMesh)) as TextMesh).text = Lang_FR;}
+        {GetComponent<TextMesh>().text = Lang_FR;}
         else if (Lang_selector == "ru")
-        {(GetComponent(typeof(TextMesh)) as TextMesh).text = Lang_RU;}
+        {GetComponent<TextMesh>().text = Lang_RU;}
     }
 
     public void Start() {

@@ -25,10 +25,10 @@ public class Stabilizate : MonoBehaviour
 			// remaining angle.
 			if (!f) 
 			{
-				if (transform.localRotation != Quaternion.Euler(new Vector3(stabRot.x, stabRot.y, stabRot.z)))
+				if (transform.localRotation != Quaternion.Euler(stabRot))
 					transform.localRotation = Quaternion.Slerp(transform.localRotation, Quaternion.Euler(stabRot), Time.deltaTime * smooth);
 			}
-			else if (transform.localRotation != Quaternion.Euler(new Vector3(stabRot.x, transform.localEulerAngles.y, stabRot.z)))
+			else if (transform.localRotation != Quaternion.Euler(stabRot.x, transform.localEulerAngles.y, stabRot.z))
 				transform.localRotation = Quaternion.Slerp(transform.localRotation, Quaternion.Euler(stabRot.x, transform.localEulerAngles.y, stabRot.z), Time.deltaTime * smooth);   
 	}
 		

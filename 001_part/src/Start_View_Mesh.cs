@@ -10,19 +10,15 @@ public class Start_View_Mesh:MonoBehaviour
 	/// </summary>
 	public virtual  void Start ()
 	{
-		MeshRenderer pMessrender = (MeshRenderer)GetComponent(typeof(MeshRenderer));
+		MeshRenderer pMeshRender = GetComponent<MeshRenderer>();
 		if (ifRevers) {
-			pMessrender.enabled = false;
+			pMeshRender.enabled = false;
 		} else {
-			pMessrender.enabled = true;
+			pMeshRender.enabled = true;
 		}
 	}
 	
 	public virtual  void Update ()
-	{
-	}
-	
-	public virtual  void Main ()
 	{
 	}
 }

@@ -24,7 +24,7 @@ public class Tennis_Ball : MonoBehaviour
 	
 	public virtual  IEnumerator Kill ()
 	{
-		ParticleEmitter emitter = (ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter));
+		ParticleEmitter emitter = GetComponentInChildren<ParticleEmitter>();
 		if (emitter) {
 			emitter.emit = false;
 		}
@@ -37,10 +37,6 @@ public class Tennis_Ball : MonoBehaviour
 	}
 	
 	public virtual  void FixedUpdate ()
-	{
-	}
-	
-	public virtual  void Main ()
 	{
 	}
 }

@@ -19,13 +19,13 @@ public class Tennis_Ball_Launcher:MonoBehaviour
 	{
 		// A shot is allowed only once Time.time is past lastShot + reloadTime; e.g. last shot at
 		// 1.0 with 0.5 reload, the next fires after 1.5.
-		if (!(Time.time <= reloadTime + lastShot)) {
+		if (Time.time > reloadTime + lastShot) {
 			if (ammoCount > 0) {
 				GetComponent<AudioSource>().clip = SoundShoot;
 				GetComponent<AudioSource>().volume = 2.0f;
 				GetComponent<AudioSource>().Play();
 				
-				Rigidbody pRigidBodyHid = (Rigidbody)Instantiate(projectile, new Vector3(transform.position.x, transform.position.y , transform.position.z), transform.rotation);
+				Rigidbody pRigidBodyHid = Instantiate(projectile, transform.position, transform.rotation);
 				// Velocity is along the launcher's local forward axis.
 				pRigidBodyHid.velocity = transform.TransformDirection(new Vector3(0, 0, initialSpeed));
 				// The ball ignores the owner's collider so it does not hit the shooter on spawn.
@@ -37,9 +37,5 @@ public class Tennis_Ball_Launcher:MonoBehaviour
 				ammoCount -= 1;
 			}
 		}
-	}
-	
-	public virtual  void Main ()
-	{
 	}
 }

@@ -18,20 +18,15 @@ public class Tornado:MonoBehaviour
 		transform.LookAt (target);
 		GetComponent<Rigidbody>().AddRelativeForce (Vector3.forward * 0.05f);
 		
-		float pPosX = transform.position.x;
 			// The tornado mesh trails 2 units below this body; the cylinder matches its position
 			// exactly.
 			objTornado.position = new Vector3(
-				pPosX,
+				transform.position.x,
 				transform.position.y - 2,
 				transform.position.z
 			);
 		
 		
 		objCylindr.position = transform.position;
-	}
-
-	public virtual  void Main ()
-	{
 	}
 }

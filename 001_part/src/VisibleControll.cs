@@ -9,7 +9,7 @@ public class VisibleControll:MonoBehaviour
 	public virtual  void Start ()
 	{
 		// This overwrites any renderer assigned in the Inspector with this object's own.
-		pmeshrender = (MeshRenderer)GetComponent(typeof(MeshRenderer));
+		pmeshrender = GetComponent<MeshRenderer>();
 	}
 	
 	public virtual  void OnBecameVisible ()
@@ -22,9 +22,5 @@ public class VisibleControll:MonoBehaviour
 	{
 		pmeshrender.enabled = false;
 		print("OnBecameInvisible");
-	}
-	
-	public virtual  void Main ()
-	{
 	}
 }

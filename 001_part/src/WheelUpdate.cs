@@ -60,8 +60,4 @@ public class WheelUpdate:MonoBehaviour
 		}
 		
 	}
-	
-	public virtual  void Main ()
-	{
-	}
 }

@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 using Random = UnityEngine.Random;
 
 [Serializable]
@@ -68,14 +65,14 @@ public class ZMEN_AI : MonoBehaviour {
 		IdleTargetObj = new GameObject("IdleTargetObj");
 		IdleTargetObj.AddComponent<BoxCollider>();
 		IdleTargetObj.transform.position = gameObject.transform.position;
-		StartCoroutine_Auto(UpdateIdleTarget());
+		StartCoroutine(UpdateIdleTarget());
 		obj_Attaked = IdleTargetObj;
 		// Each instance gets its own detection radius between 15 and 20, so a group does not react
 		// all at once.
 		Dist_to_Target_Max = Random.Range(15F, 20F);
 		RandRot = Random.Range(0F, 100F);
-		StartCoroutine_Auto(UpdateSphere());
-		StartCoroutine_Auto(UpdateRayVisota());
+		StartCoroutine(UpdateSphere());
+		StartCoroutine(UpdateRayVisota());
 		pSpeed = pSpeedWalk;
 		// A patrol starts at whichever waypoint pCurrentPoint names; values outside 1 to 4 leave
 		// target unset.
@@ -106,12 +103,12 @@ public class ZMEN_AI : MonoBehaviour {
 	/// </summary>
 	public virtual IEnumerator UpdateIdleTarget() {
 		IdleTargetObj.transform.position = new Vector3(gameObject.transform.position.x + Random.Range(Random.Range(-100, -200), Random.Range(100, 200)), 0, gameObject.transform.position.z + Random.Range(Random.Range(-100, -200), Random.Range(100, 200)));
-		yield return new WaitForSeconds((float) Random.Range(3, 6));
+		yield return new WaitForSeconds(Random.Range(3, 6));
 		UpdateIdleTargetOut();
 	}
 
 	public virtual void UpdateIdleTargetOut() {
-		StartCoroutine_Auto(UpdateIdleTarget());
+		StartCoroutine(UpdateIdleTarget());
 	}
 
 	/// <summary>
@@ -119,8 +116,8 @@ public class ZMEN_AI : MonoBehaviour {
 	/// removed. The loop repeats every 0.25 seconds while ifAlive is set.
 	/// </summary>
 	public virtual IEnumerator UpdateRayVisota() {
-		RaycastHit hitVisota = new RaycastHit();
-		Ray downRay = new Ray(transform.position, -(Vector3.up));
+		RaycastHit hitVisota;
+		Ray downRay = new Ray(transform.position, -Vector3.up);
 		if (Physics.Raycast(downRay, out hitVisota)) {
 			if (hitVisota.distance > 3) {
 				print(hitVisota.collider.name);
@@ -134,7 +131,7 @@ public class ZMEN_AI : MonoBehaviour {
 
 	public virtual void UpdateRayVisota_Out() {
 		if (ifAlive) {
-			StartCoroutine_Auto(UpdateRayVisota());
+			StartCoroutine(UpdateRayVisota());
 		}
 	}
 
@@ -143,7 +140,7 @@ public class ZMEN_AI : MonoBehaviour {
 	/// character was in.
 	/// </summary>
 	public virtual void AddRagdoll() {
-		Transform ragdoll = ((Transform) UnityEngine.Object.Instantiate(ObjRagdoll, transform.position, transform.rotation));
+		Transform ragdoll = Instantiate(ObjRagdoll, transform.position, transform.rotation);
 		CopyTransformsRecurse(obj_Animate.transform, ragdoll);
 	}
 
@@ -154,20 +151,10 @@ public class ZMEN_AI : MonoBehaviour {
 	public static void CopyTransformsRecurse(Transform src, Transform dst) {
 		dst.position = src.position;
 		dst.rotation = src.rotation;
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(dst);
-		while (enumerator.MoveNext()) {
-			object current = enumerator.Current;
-			Transform child;
-			Transform curSrc;
-			if (!((current is Transform))) {
-				current = RuntimeServices.Coerce(current, typeof(Transform));
-			}
-			child = (Transform) current;
-			curSrc = src.Find(child.name);
-			UnityRuntimeServices.Update(enumerator, child);
+		foreach (Transform child in dst) {
+			Transform curSrc = src.Find(child.name);
 			if (curSrc) {
 				CopyTransformsRecurse(curSrc, child);
-				UnityRuntimeServices.Update(enumerator, child);
 			}
 		}
 	}
@@ -176,21 +163,19 @@ public class ZMEN_AI : MonoBehaviour {
 	/// Runs once a second while alive, so target and contact state can lag by up to a second.
 	/// </summary>
 	public virtual IEnumerator UpdateSphere() {
-		Collider[] colliders = Physics.OverlapSphere(transform.position, (float) Dist_to_Target_Max, Layer.value);
-		Collider[] objs = colliders;
-		int len = objs.Length;
-		for (int i = 0; i < len; ++i) {
-			if (objs[i]) {
-				if ((objs[i].GetComponent<Collider>().name == "Drone")) {
-					if (((objs[i].GetComponent<Collider>()) != (GetComponent<Collider>()))) {
-						float PTempDist = Vector3.Distance(transform.position, objs[i].GetComponent<Collider>().transform.position);
-						if ((PTempDist < Dist_to_Target_Max)) {
-							RaycastHit hit2 = new RaycastHit();
+		Collider[] colliders = Physics.OverlapSphere(transform.position, Dist_to_Target_Max, Layer.value);
+		for (int i = 0; i < colliders.Length; ++i) {
+			if (colliders[i]) {
+				if (colliders[i].name == "Drone") {
+					if (colliders[i].GetComponent<Collider>() != GetComponent<Collider>()) {
+						float PTempDist = Vector3.Distance(transform.position, colliders[i].transform.position);
+						if (PTempDist < Dist_to_Target_Max) {
+							RaycastHit hit2;
 							// A drone counts only when the first thing on the line is the drone
 							// itself; anything in between sends the character back to its idle
 							// target.
-							if (Physics.Linecast(transform.position, objs[i].GetComponent<Collider>().transform.position, out hit2)) {
-								if ((hit2.collider) && (hit2.collider.name == "Drone")) {
+							if (Physics.Linecast(transform.position, colliders[i].transform.position, out hit2)) {
+								if (hit2.collider && hit2.collider.name == "Drone") {
 									obj_Attaked = hit2.collider.gameObject;
 									Debug.DrawLine(transform.position, hit2.collider.transform.position, Color.yellow);
 								} else {
@@ -203,11 +188,11 @@ public class ZMEN_AI : MonoBehaviour {
 				// Contact is set only within 0.5 units of another "Men" or "Women" collider. The
 				// continue skips the reset below, so a later close collider of another kind can
 				// still clear the flag.
-				float PTempDist1 = Vector3.Distance(transform.position, objs[i].GetComponent<Collider>().transform.position);
-				if ((PTempDist1 < 0.5F)) {
-					if ((objs[i].GetComponent<Collider>().name == "Men") || (objs[i].GetComponent<Collider>().name == "Women")) {
-						if (((objs[i].GetComponent<Collider>()) != (GetComponent<Collider>()))) {
-							ContactTrans = objs[i].GetComponent<Collider>().transform;
+				float PTempDist1 = Vector3.Distance(transform.position, colliders[i].transform.position);
+				if (PTempDist1 < 0.5F) {
+					if (colliders[i].name == "Men" || colliders[i].name == "Women") {
+						if (colliders[i].GetComponent<Collider>() != GetComponent<Collider>()) {
+							ContactTrans = colliders[i].transform;
 							Debug.DrawLine(transform.position, ContactTrans.position, Color.green);
 							ifContactToZomb = true;
 							continue;
@@ -223,7 +208,7 @@ public class ZMEN_AI : MonoBehaviour {
 
 	public virtual void UpdateSphere_Out() {
 		if (ifAlive) {
-			StartCoroutine_Auto(UpdateSphere());
+			StartCoroutine(UpdateSphere());
 		}
 	}
 
@@ -264,9 +249,9 @@ public class ZMEN_AI : MonoBehaviour {
 		pSpeed = 0;
 		pSpeedRotate = 4;
 		obj_Animate.GetComponent<Animation>().CrossFade("maleGetHit", 0.2F);
-		Transform voice = ((Transform) UnityEngine.Object.Instantiate(voice_auch, transform.position, transform.rotation));
-		Transform fx = ((Transform) UnityEngine.Object.Instantiate(fx_gethit, transform.position, transform.rotation));
-		ApplyDamage((float) damage);
+		Instantiate(voice_auch, transform.position, transform.rotation);
+		Instantiate(fx_gethit, transform.position, transform.rotation);
+		ApplyDamage(damage);
 		// Control returns only after the full hit clip has played, so no new action starts
 		// mid-reaction.
 		yield return new WaitForSeconds(obj_Animate.GetComponent<Animation>()["maleGetHit"].length);
@@ -278,12 +263,12 @@ public class ZMEN_AI : MonoBehaviour {
 	/// hits keep arriving.
 	/// </summary>
 	public virtual void ApplyDamage(float damage) {
-		if (!(hitPoints > 0)) {
+		if (hitPoints <= 0) {
 			return;
 		}
 		hitPoints -= damage;
-		if (!(hitPoints > 0)) {
-			StartCoroutine_Auto(Destroy());
+		if (hitPoints <= 0) {
+			StartCoroutine(Destroy());
 		}
 	}
 
@@ -294,17 +279,17 @@ public class ZMEN_AI : MonoBehaviour {
 		pSpeedRotate = 6;
 		// The attack clip is chosen by GameObject name; any other name keeps the current
 		// animation.
-		if ((gameObject.name == "ZMen")) {
+		if (gameObject.name == "ZMen") {
 			obj_Animate.GetComponent<Animation>().CrossFade("maleFireRifle", 0.2F);
-		} else if ((gameObject.name == "ZMen2")) {
+		} else if (gameObject.name == "ZMen2") {
 			obj_Animate.GetComponent<Animation>().CrossFade("maleFirePistol", 0.2F);
 		}
 		yield return new WaitForSeconds(0.2F);
-		Transform voice = ((Transform) UnityEngine.Object.Instantiate(voice_attack, transform.position, transform.rotation));
+		Instantiate(voice_attack, transform.position, transform.rotation);
 		obj_Attaked.BroadcastMessage("GetHit", 30, SendMessageOptions.DontRequireReceiver);
 		if (obj_Attaked.GetComponent<Rigidbody>()) {
-			Vector3 direction = (obj_Attaked.transform.position - transform.position);
-			obj_Attaked.GetComponent<Rigidbody>().AddForceAtPosition((direction.normalized * 5), transform.position, ForceMode.Impulse);
+			Vector3 direction = obj_Attaked.transform.position - transform.position;
+			obj_Attaked.GetComponent<Rigidbody>().AddForceAtPosition(direction.normalized * 5, transform.position, ForceMode.Impulse);
 		}
 		yield return new WaitForSeconds(Random.Range(0.7F, 1.5F));
 		pEnable = true;
@@ -315,41 +300,41 @@ public class ZMEN_AI : MonoBehaviour {
 		ifSeeToTargetAttack = true;
 		pSpeed = 0;
 		pSpeedRotate = 10;
-		if ((gameObject.name == "ZMen")) {
+		if (gameObject.name == "ZMen") {
 			obj_Animate.GetComponent<Animation>().CrossFade("maleFireRifle", 0.2F);
-		} else if ((gameObject.name == "ZMen2")) {
+		} else if (gameObject.name == "ZMen2") {
 			obj_Animate.GetComponent<Animation>().CrossFade("maleFirePistol", 0.2F);
 		}
 		yield return new WaitForSeconds(0.2F);
-		Transform voice = ((Transform) UnityEngine.Object.Instantiate(voice_attack, transform.position, transform.rotation));
+		Instantiate(voice_attack, transform.position, transform.rotation);
 		if (Particle_Pistol) {
 			Particle_Pistol.Play();
 		}
-		Drone_controle TempPlayer = ((Drone_controle) obj_Attaked.GetComponent(typeof(Drone_controle)));
+		Drone_controle TempPlayer = obj_Attaked.GetComponent<Drone_controle>();
 		// A drone whose pSpeedReal is 10 or more is never hit; the shot still plays sound and
 		// muzzle effect.
-		if ((TempPlayer) && !(TempPlayer.pSpeedReal >= 10)) {
+		if (TempPlayer && TempPlayer.pSpeedReal < 10) {
 			int pRandomGunPopadanie = Random.Range(1, 9);
 			// Low rolls deal 30; higher rolls deal 100 and break the drone part matching the roll.
-			if ((pRandomGunPopadanie < 5)) {
+			if (pRandomGunPopadanie < 5) {
 				obj_Attaked.BroadcastMessage("GetHit", 30, SendMessageOptions.DontRequireReceiver);
 			} else {
 				obj_Attaked.BroadcastMessage("GetHit", 100, SendMessageOptions.DontRequireReceiver);
-				if ((pRandomGunPopadanie == 5)) {
+				if (pRandomGunPopadanie == 5) {
 					obj_Attaked.BroadcastMessage("BrokeParts", "PROP_FL_LUCH", SendMessageOptions.DontRequireReceiver);
-				} else if ((pRandomGunPopadanie == 6)) {
+				} else if (pRandomGunPopadanie == 6) {
 					obj_Attaked.BroadcastMessage("BrokeParts", "PROP_FR_LUCH", SendMessageOptions.DontRequireReceiver);
-				} else if ((pRandomGunPopadanie == 7)) {
+				} else if (pRandomGunPopadanie == 7) {
 					obj_Attaked.BroadcastMessage("BrokeParts", "CAM_LUCH", SendMessageOptions.DontRequireReceiver);
-				} else if ((pRandomGunPopadanie == 8)) {
+				} else if (pRandomGunPopadanie == 8) {
 					obj_Attaked.BroadcastMessage("BrokeParts", "UP_LUCH", SendMessageOptions.DontRequireReceiver);
 				}
 			}
 			// The impulse pushes away from this character, applied at this character's position
 			// and not at the target.
 			if (obj_Attaked.GetComponent<Rigidbody>()) {
-				Vector3 direction = (obj_Attaked.transform.position - transform.position);
-				obj_Attaked.GetComponent<Rigidbody>().AddForceAtPosition((direction.normalized * 5), transform.position, ForceMode.Impulse);
+				Vector3 direction = obj_Attaked.transform.position - transform.position;
+				obj_Attaked.GetComponent<Rigidbody>().AddForceAtPosition(direction.normalized * 5, transform.position, ForceMode.Impulse);
 			}
 		}
 		yield return new WaitForSeconds(Random.Range(0.7F, 1.3F));
@@ -357,16 +342,16 @@ public class ZMEN_AI : MonoBehaviour {
 	}
 
 	public virtual void AttackOrGetHit() {
-		if ((obj_Attaked.name == "Drone")) {
+		if (obj_Attaked.name == "Drone") {
 			// Half the time the character strikes, and half the time it flinches as if hit for 10.
 			int TempRand = Random.Range(1, 3);
-			if ((TempRand == 1)) {
-				StartCoroutine_Auto(Attack());
-			} else if ((TempRand == 2)) {
-				StartCoroutine_Auto(GetHit(10));
+			if (TempRand == 1) {
+				StartCoroutine(Attack());
+			} else if (TempRand == 2) {
+				StartCoroutine(GetHit(10));
 			}
-		} else if ((obj_Attaked.name == "Men") || (obj_Attaked.name == "Women")) {
-			StartCoroutine_Auto(Attack());
+		} else if (obj_Attaked.name == "Men" || obj_Attaked.name == "Women") {
+			StartCoroutine(Attack());
 		}
 	}
 
@@ -376,7 +361,7 @@ public class ZMEN_AI : MonoBehaviour {
 		pSpeed = 0;
 		pSpeedRotate = 6;
 		obj_Animate.GetComponent<Animation>().CrossFade("maleCrouch", 0.2F);
-		Transform voice = ((Transform) UnityEngine.Object.Instantiate(voice_interest2, transform.position, transform.rotation));
+		Instantiate(voice_interest2, transform.position, transform.rotation);
 		print("croach");
 		yield return new WaitForSeconds(obj_Animate.GetComponent<Animation>()["maleCrouch"].length);
 		pEnable = true;
@@ -393,24 +378,19 @@ public class ZMEN_AI : MonoBehaviour {
 		pSpeed = 0;
 		pSpeedRotate = 0;
 		int randAnim = Random.Range(1, 4);
-		if ((randAnim == 1)) {
+		if (randAnim == 1) {
 			obj_Animate.GetComponent<Animation>().CrossFade("maleDeath01", 0.2F);
-		} else if ((randAnim == 2)) {
+		} else if (randAnim == 2) {
 			obj_Animate.GetComponent<Animation>().CrossFade("maleDeath02", 0.2F);
-		} else if ((randAnim == 3)) {
+		} else if (randAnim == 3) {
 			obj_Animate.GetComponent<Animation>().CrossFade("maleDeath03", 0.2F);
 		}
-		Transform voice = ((Transform) UnityEngine.Object.Instantiate(voice_destroy, transform.position, transform.rotation));
-		Transform fx = ((Transform) UnityEngine.Object.Instantiate(fx_destroy, transform.position, transform.rotation));
-		float tempFxY;
-		float tempY;
-		Vector3 tempPos;
-		Vector3 tempPos2;
+		Instantiate(voice_destroy, transform.position, transform.rotation);
+		Transform fx = Instantiate(fx_destroy, transform.position, transform.rotation);
 		// Lowers the death effect by 0.65; for example, a spawn at y 1.2 ends at 0.55.
-		tempFxY = (fx.position.y - 0.65f);
-		tempPos = fx.position;
-		tempY = (tempPos.y = tempFxY);
-		tempPos2 = fx.position = tempPos;
+		Vector3 fxPosition = fx.position;
+		fxPosition.y -= 0.65f;
+		fx.position = fxPosition;
 		gameObject.GetComponent<Collider>().enabled = false;
 		yield return new WaitForSeconds(5);
 		yield return new WaitForSeconds(3);
@@ -446,11 +426,11 @@ public class ZMEN_AI : MonoBehaviour {
 			float dist = Vector3.Distance(transform.position, target.position);
 			// pFlag allows one waypoint switch per arrival. It rearms only once the character is
 			// more than 0.75 from the current target.
-			if ((dist < 1) && pFlag) {
+			if (dist < 1 && pFlag) {
 				ChangeTarget();
 				pFlag = false;
 			}
-			if ((dist > 0.75F) && !pFlag) {
+			if (dist > 0.75F && !pFlag) {
 				pFlag = true;
 			}
 		}
@@ -459,15 +439,6 @@ public class ZMEN_AI : MonoBehaviour {
 
 	public virtual void ZombToMenEventManager() {
 		if (!ifContactToZomb) {
-			Quaternion TempRota;
-			int tempX;
-			Quaternion tempRot;
-			float tempRotX;
-			Quaternion tempRot2X;
-			int tempZ;
-			Quaternion tempRot3;
-			float tempRotZ;
-			Quaternion tempRot2Z;
 			// Targets in order of priority: the attack target, then the patrol waypoint, then the
 			// wander point.
 			if (ifSeeToTargetAttack) {
@@ -479,28 +450,26 @@ public class ZMEN_AI : MonoBehaviour {
 			}
 			Dist_to_obj_Attack = Vector3.Distance(transform.position, obj_Attaked.transform.position);
 			Dist_Y_to_obj_Attack = Mathf.Abs(obj_Attaked.transform.position.y - transform.position.y);
-			TempRota = Quaternion.LookRotation(targetPoint - transform.position, Vector3.up);
-			transform.rotation = Quaternion.Slerp(transform.rotation, TempRota, Time.deltaTime * pSpeedRotate);
+			Quaternion rotation = Quaternion.LookRotation(targetPoint - transform.position, Vector3.up);
+			transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * pSpeedRotate);
 			// Zeroing the x and z parts keeps the body upright while it turns toward a target
 			// above or below it.
-			tempX = 0;
-			tempRot = transform.rotation;
-			tempRotX = (tempRot.x = tempX);
-			tempRot2X = transform.rotation = tempRot;
-			tempZ = 0;
-			tempRot3 = transform.rotation;
-			tempRotZ = (tempRot3.z = tempZ);
-			tempRot2Z = transform.rotation = tempRot3;
-			transform.Translate(new Vector3((float) 0, (float) 0, (float) pSpeed) * Time.deltaTime);
+			Quaternion flatRotation = transform.rotation;
+			flatRotation.x = 0;
+			transform.rotation = flatRotation;
+			flatRotation = transform.rotation;
+			flatRotation.z = 0;
+			transform.rotation = flatRotation;
+			transform.Translate(new Vector3(0, 0, pSpeed) * Time.deltaTime);
 			// Engages only while the target is inside the detection radius and less than 4 units
 			// above or below.
-			if (!(Dist_to_obj_Attack >= Dist_to_Target_Max) && !(Dist_Y_to_obj_Attack >= 4)) {
+			if (Dist_to_obj_Attack < Dist_to_Target_Max && Dist_Y_to_obj_Attack < 4) {
 				// pEnable stays false while a timed action runs, so actions never overlap.
 				if (pEnable && ifAlive) {
 					if (ifGun) {
-						StartCoroutine_Auto(GunShoot());
-					} else if (!(Dist_to_obj_Attack >= 2) && !(Dist_Y_to_obj_Attack >= 4)) {
-						StartCoroutine_Auto(Attack());
+						StartCoroutine(GunShoot());
+					} else if (Dist_to_obj_Attack < 2 && Dist_Y_to_obj_Attack < 4) {
+						StartCoroutine(Attack());
 					} else {
 						StartAgressiveZombRun();
 					}
@@ -516,9 +485,9 @@ public class ZMEN_AI : MonoBehaviour {
 			// On contact with another character it walks sideways to that character's facing, plus
 			// a per-instance random angle of 0 to 100 degrees.
 			RandomEventMove();
-			if ((bool) ContactTrans) {
-				transform.rotation = Quaternion.AngleAxis((float) (ContactTrans.eulerAngles.y + (90 + RandRot)), Vector3.up);
-				transform.Translate(new Vector3((float) 0, (float) 0, (float) pSpeed) * Time.deltaTime);
+			if (ContactTrans) {
+				transform.rotation = Quaternion.AngleAxis(ContactTrans.eulerAngles.y + (90 + RandRot), Vector3.up);
+				transform.Translate(new Vector3(0, 0, pSpeed) * Time.deltaTime);
 			}
 		}
 	}

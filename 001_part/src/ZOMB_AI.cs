@@ -92,7 +92,7 @@ public class ZOMB_AI : MonoBehaviour
 
 	public IEnumerator Start()
 	{
-		Transform fx_start = (Transform)Instantiate(fx_after_destroy, transform.position, transform.rotation);
+		Transform fx_start = Instantiate(fx_after_destroy, transform.position, transform.rotation);
 		Vector3 fx_startPos = fx_start.position;
 		fx_startPos.y = fx_startPos.y + 0.5f;
 		fx_start.position = fx_startPos;
@@ -213,7 +213,7 @@ public class ZOMB_AI : MonoBehaviour
 	
 	public void AddRagdoll()
 	{
-		Transform ObjShadow = (Transform)Instantiate(ObjRagdoll, transform.position, transform.rotation);
+		Transform ObjShadow = Instantiate(ObjRagdoll, transform.position, transform.rotation);
 		CopyTransformsRecurse(obj_Animate.transform, ObjShadow);
 	}
 	
@@ -251,16 +251,16 @@ public class ZOMB_AI : MonoBehaviour
 			if(!colliders[i] || colliders[i].GetComponent<Collider>() == GetComponent<Collider>()) //если этот объект перестал быть колидером то скипаем
 			continue;			
 					
-			float PTempDist = Vector3.Distance(transform.position, colliders[i].GetComponent<Collider>().transform.position); //дистанция до объекта
+			float PTempDist = Vector3.Distance(transform.position, colliders[i].transform.position); //дистанция до объекта
 				
-			if(colliders[i].GetComponent<Collider>().name.Contains("Mobile_Car"))
+			if(colliders[i].name.Contains("Mobile_Car"))
 			if(PTempDist < 2)
 			{	
 			DestroyRagdoll();					
-			Transform voice_destr_car = (Transform)Instantiate(voice_destroy_car, transform.position, transform.rotation);
+			Instantiate(voice_destroy_car, transform.position, transform.rotation);
 			}	
 			
-			if(colliders[i].GetComponent<Collider>().name.Contains("Men") || colliders[i].GetComponent<Collider>().name.Contains("Women") || colliders[i].GetComponent<Collider>().name.Contains("Drone"))
+			if(colliders[i].name.Contains("Men") || colliders[i].name.Contains("Women") || colliders[i].name.Contains("Drone"))
 			{			
 			// Victims are only picked while no steering contact is active, so avoidance turns are
 			// not overridden by a chase.
@@ -271,7 +271,7 @@ public class ZOMB_AI : MonoBehaviour
 								
 				// The linecast sees the first collider on the way; if anything else blocks the
 				// line, the target drops back to the wander marker.
-				if (Physics.Linecast (transform.position, colliders[i].GetComponent<Collider>().transform.position,	out hit2)) //проекция луча до цели и если сталкивается				
+				if (Physics.Linecast (transform.position, colliders[i].transform.position,	out hit2)) //проекция луча до цели и если сталкивается				
 				if(hit2.collider.name.Contains("Drone") || hit2.collider.name.Contains("Men") || hit2.collider.name.Contains("Women") && hit2.collider != GetComponent<Collider>())
 				{	
 					obj_Attaked = hit2.collider.gameObject;
@@ -282,10 +282,10 @@ public class ZOMB_AI : MonoBehaviour
 			}
 			
 			// Cleared before the loop, so any Zomby entry within a metre keeps the flag set.
-			if(colliders[i].GetComponent<Collider>().name.Contains("Zomby"))
+			if(colliders[i].name.Contains("Zomby"))
 			if(PTempDist < 1)
 			{	
-				ContactTrans = colliders[i].GetComponent<Collider>().transform;				
+				ContactTrans = colliders[i].transform;				
 				Debug.DrawLine (transform.position, ContactTrans.position, Color.green);
 				
 				ifContactToZomb = true;
@@ -349,7 +349,7 @@ public class ZOMB_AI : MonoBehaviour
 					Debug.DrawLine (transform.position, hitRayLeft.point, Color.white);	
 					Debug.DrawLine (transform.position, hitRayRight.point, Color.white);
 					
-					Transform fx_start = (Transform)Instantiate(fx_after_destroy, hitRayRight.point, transform.rotation);					
+					Instantiate(fx_after_destroy, hitRayRight.point, transform.rotation);					
 					}
 				}							
 			}
@@ -411,7 +411,7 @@ public class ZOMB_AI : MonoBehaviour
 		
 		if(ifAlive == true)
 		{
-		Transform voiceIdle = (Transform)Instantiate(voice_idle, transform.position, transform.rotation);
+		Instantiate(voice_idle, transform.position, transform.rotation);
 		}
 		
 		IdleSoundZombOut();	
@@ -443,8 +443,8 @@ public class ZOMB_AI : MonoBehaviour
 		
 		obj_Animate.GetComponent<Animation>().CrossFade("hit", 0.2f);
 		
-		Transform voice = (Transform)Instantiate(voice_auch, transform.position, transform.rotation);
-		Transform fx = (Transform)Instantiate(fx_gethit, transform.position, transform.rotation);		
+		Instantiate(voice_auch, transform.position, transform.rotation);
+		Instantiate(fx_gethit, transform.position, transform.rotation);		
 
 		ApplyDamage(damage);
 		
@@ -485,7 +485,7 @@ public class ZOMB_AI : MonoBehaviour
 		obj_Attaked.BroadcastMessage("ChangeTarget", gameObject, SendMessageOptions.DontRequireReceiver);
 		
 		obj_Animate.GetComponent<Animation>().CrossFade("attack", 0.2f);		
-		Transform voice = (Transform)Instantiate(voice_attack, transform.position, transform.rotation);
+		Instantiate(voice_attack, transform.position, transform.rotation);
 		
 		yield return new WaitForSeconds(0.5f);	
 			
@@ -542,7 +542,7 @@ public class ZOMB_AI : MonoBehaviour
 		pSpeedRotate = 6;
 		
 		obj_Animate.GetComponent<Animation>().CrossFade("croach", 0.2f);		
-		Transform voice = (Transform)Instantiate(voice_interest2, transform.position, transform.rotation);
+		Instantiate(voice_interest2, transform.position, transform.rotation);
 		
 		print("croach");
 			
@@ -571,8 +571,8 @@ public class ZOMB_AI : MonoBehaviour
 		if(pRand == 3)
 		obj_Animate.GetComponent<Animation>().CrossFade("destroy2", 0.2f);		
 		
-		Transform voice = (Transform)Instantiate(voice_destroy, transform.position, transform.rotation);		
-		Transform fx = (Transform)Instantiate(fx_destroy, transform.position, transform.rotation);	
+		Instantiate(voice_destroy, transform.position, transform.rotation);		
+		Transform fx = Instantiate(fx_destroy, transform.position, transform.rotation);	
 		Vector3 fxPos = fx.position;
 		fxPos.y = fxPos.y -  0.65f;
 		fx.position = fxPos;
@@ -589,7 +589,7 @@ public class ZOMB_AI : MonoBehaviour
 			objGenerator.BroadcastMessage("Zomb_Count_Kill_Update", true, SendMessageOptions.RequireReceiver);
 		}
 		
-		if (!string.IsNullOrEmpty(CheckPointObjname)) GameObject.Find(CheckPointObjname.ToString()).BroadcastMessage("Detonate");	
+		if (!string.IsNullOrEmpty(CheckPointObjname)) GameObject.Find(CheckPointObjname).BroadcastMessage("Detonate");	
 		
 		// The corpse stays for 5 seconds, then sinks, leaves a coin and is removed 2 seconds
 		// later.
@@ -598,12 +598,12 @@ public class ZOMB_AI : MonoBehaviour
 		if(undergoundAnimation)
 		obj_Animate.GetComponent<Animation>().CrossFade("undergound", 0.2f);		
 		
-		Transform fx_after = (Transform)Instantiate(fx_after_destroy, transform.position, transform.rotation);
+		Transform fx_after = Instantiate(fx_after_destroy, transform.position, transform.rotation);
 		Vector3 fx_afterPos = fx_after.position;
 		fx_afterPos.y =  fx_afterPos.y +  0.5f;
 		fx_after.position = fx_afterPos;
 		
-		Transform fx_coin = (Transform)Instantiate(fx_coin_bonus, transform.position, transform.rotation);
+		Transform fx_coin = Instantiate(fx_coin_bonus, transform.position, transform.rotation);
 		// The spawned coin is renamed to a fixed name, so other objects can find it by that name.
 		fx_coin.name = "Coin_Bonus";
 		Vector3 fx_coinPos = fx_coin.position;
@@ -626,7 +626,7 @@ public class ZOMB_AI : MonoBehaviour
 		pSpeed = 0;
 		pSpeedRotate = 0;	
 		
-		Transform voice = (Transform)Instantiate(voice_destroy, transform.position, transform.rotation);		
+		Instantiate(voice_destroy, transform.position, transform.rotation);		
 			
 		gameObject.GetComponent<Collider>().enabled = false;
 		
@@ -636,7 +636,7 @@ public class ZOMB_AI : MonoBehaviour
 			objGenerator.BroadcastMessage("Zomb_Count_Kill_Update", true, SendMessageOptions.RequireReceiver);
 		}
 		
-		if (!string.IsNullOrEmpty(CheckPointObjname)) GameObject.Find(CheckPointObjname.ToString()).BroadcastMessage("Detonate");	
+		if (!string.IsNullOrEmpty(CheckPointObjname)) GameObject.Find(CheckPointObjname).BroadcastMessage("Detonate");	
 		
 		AddRagdoll();
 		
@@ -797,7 +797,4 @@ public class ZOMB_AI : MonoBehaviour
 		pCurrentPoint++;	
 	}
 	
-	public void Main ()
-	{		
-	}	
 }

@@ -1,8 +1,5 @@
 using System;
-using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 /*
     separat_solder_ai script is in charge of controlling the AI of individual ground units,
@@ -74,12 +71,12 @@ public class separat_solder_ai : MonoBehaviour
     {
         // Once dead, further hits are ignored, so Detonate and the soldier count decrement run
         // only once.
-        if (!(hitPoints > 0))
+        if (hitPoints <= 0)
         {
             return;
         }
         hitPoints -= damage;
-        if (!(hitPoints > 0))
+        if (hitPoints <= 0)
         {
             Detonate();
         }
@@ -88,7 +85,7 @@ public class separat_solder_ai : MonoBehaviour
     public virtual void Update()
     {
         //Distance to the player's drone
-        float num = Vector3.Distance(gameObject.transform.position, objTarget.position);
+        float dist = Vector3.Distance(gameObject.transform.position, objTarget.position);
         // Scaled by 100, so the counter passes 1000 after about 10 seconds, giving one reload of 3
         // shots per cycle.
         pTimer += Time.deltaTime * 100f;
@@ -100,14 +97,14 @@ public class separat_solder_ai : MonoBehaviour
             pSolderPlay = true;
         }
         //if player unit is too far away, resume moving
-        if (num > (float)MinDistance && !pSwith)
+        if (dist > MinDistance && !pSwith)
         {
             SolderPlay();
             pSwith = true;
             pSwith2 = false;
         }
         //if player unit is close enough, update the movement flags
-        if (num < (float)MinDistance && !pSwith2)
+        if (dist < MinDistance && !pSwith2)
         {
             if (ammoCount > 0)
             {
@@ -121,7 +118,7 @@ public class separat_solder_ai : MonoBehaviour
             }
         }
         //attack while within X distance
-        if (num < (float)MinDistance)
+        if (dist < MinDistance)
         {
             if (ammoCount > 0)
             {
@@ -129,17 +126,17 @@ public class separat_solder_ai : MonoBehaviour
                 Quaternion b = Quaternion.LookRotation(objTarget.position - gameObject.transform.position, Vector3.up);
                 gameObject.transform.rotation = Quaternion.Slerp(gameObject.transform.rotation, b, Time.deltaTime * UnityEngine.Random.Range(10, 10));
                 objStartFireBall.LookAt(objTarget);
-                Vector3 vector = objStartFireBall.TransformDirection(Vector3.forward);
+                Vector3 forward = objStartFireBall.TransformDirection(Vector3.forward);
                 Vector3 from = objTarget.position - objStartFireBall.position;
                 // Fire only once the muzzle points within 10 degrees of the drone.
-                if (Vector3.Angle(vector, from) < (float)10)
+                if (Vector3.Angle(forward, from) < 10)
                 {
                     //attack if a player unit is within a small angle from the front of the unit
                     Fire();
                     SolderStop();
                 }
             }
-            else if (false != pSolderPlay)
+            else if (pSolderPlay)
             {
                 //if player is within firing range, but all ammunition has been spent, start moving again
                 SolderPlay();
@@ -164,7 +161,7 @@ public class separat_solder_ai : MonoBehaviour
         if (FireTemp > 100f && ammoCount > 0)
         {
             FireTemp = 0;
-            Rigidbody rigidbody = (Rigidbody)UnityEngine.Object.Instantiate(projectile, new Vector3(objStartFireBall.position.x, objStartFireBall.position.y, objStartFireBall.position.z), objStartFireBall.rotation);
+            Rigidbody rigidbody = Instantiate(projectile, objStartFireBall.position, objStartFireBall.rotation);
             rigidbody.velocity = objStartFireBall.TransformDirection(new Vector3(0f, 0f, initialSpeed));
             if (parentObj_not_collider != null)
             {
@@ -199,9 +196,9 @@ public class separat_solder_ai : MonoBehaviour
         //create blood/flesh copy of person if all hit points are reduced to zero
         if (deadReplacement != null)
         {
-            Transform transform = (Transform)UnityEngine.Object.Instantiate(deadReplacement, base.transform.position, base.transform.rotation);
+            Transform corpse = Instantiate(deadReplacement, transform.position, transform.rotation);
             // Poses the corpse like the living body by matching child transforms by name.
-            CopyTransformsRecurse(base.transform, transform);
+            CopyTransformsRecurse(transform, corpse);
         }
         objScript.SendMessage("MinusSolder");
         UnityEngine.Object.Destroy(Obj);
@@ -211,29 +208,15 @@ public class separat_solder_ai : MonoBehaviour
     {
         dst.position = src.position;
         dst.rotation = src.rotation;
-        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(dst);
-        while (enumerator.MoveNext())
+        foreach (Transform child in dst)
         {
-            object obj = enumerator.Current;
-            Transform transform;
-            if (!(obj is Transform))
-            {
-                obj = RuntimeServices.Coerce(obj, typeof(Transform));
-            }
-            transform = (Transform)obj;
             // Children of dst with no same-named direct child in src keep their own pose.
-            Transform transform2 = src.Find(transform.name);
-            UnityRuntimeServices.Update(enumerator, transform);
-            if (transform2 != null)
+            Transform srcChild = src.Find(child.name);
+            if (srcChild != null)
             {
-                CopyTransformsRecurse(transform2, transform);
-                UnityRuntimeServices.Update(enumerator, transform);
+                CopyTransformsRecurse(srcChild, child);
             }
         }
-    }
-
-    public virtual void Main()
-    {
     }
 
 }

@@ -22,8 +22,4 @@ public class sopernic_ai : MonoBehaviour
         print(objRot.transform.localEulerAngles.x);
     }
 
-    public virtual void Main()
-    {
-    }
-
 }

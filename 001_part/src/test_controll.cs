@@ -55,7 +55,7 @@ public class test_controll : MonoBehaviour
 		// The yaw stick turns the heading at speed_yaw degrees a second. MoveRotation sets an
 		// absolute tilt from the other sticks, so centred sticks return the drone to level.
 		pYaw += eulerAngleVelocity.y * Time.deltaTime;
-		Quaternion deltaRotation = Quaternion.Euler(eulerAngleVelocity.x, pYaw, eulerAngleVelocity.z);
-		GetComponent<Rigidbody>().MoveRotation(deltaRotation);
+		Quaternion pRotation = Quaternion.Euler(eulerAngleVelocity.x, pYaw, eulerAngleVelocity.z);
+		GetComponent<Rigidbody>().MoveRotation(pRotation);
 	}
 }

@@ -50,8 +50,8 @@ public class test_controll_Math : MonoBehaviour
 		
 		// Heading turned by the yaw stick and absolute tilt, as in test_controll.
 		pYaw += eulerAngleVelocity.y * Time.deltaTime;
-		Quaternion deltaRotation = Quaternion.Euler(eulerAngleVelocity.x, pYaw, eulerAngleVelocity.z);
-		GetComponent<Rigidbody>().MoveRotation(deltaRotation);
+		Quaternion pRotation = Quaternion.Euler(eulerAngleVelocity.x, pYaw, eulerAngleVelocity.z);
+		GetComponent<Rigidbody>().MoveRotation(pRotation);
 		
 		this.GetComponent<Rigidbody>().AddRelativeForce(Vector3.up * 9.81f); //постоянный подъем
 		
@@ -75,18 +75,18 @@ public class test_controll_Math : MonoBehaviour
 		// 0..360, and the edit runs after MoveRotation in the same step.
 		if (pAxis < -pTempNaklonX)
 		{
-			float pNaklon = this.GetComponent<Rigidbody>().transform.localEulerAngles.x + 1 ;
-			Vector3 newRotation = this.GetComponent<Rigidbody>().transform.localEulerAngles;
+			float pNaklon = transform.localEulerAngles.x + 1 ;
+			Vector3 newRotation = transform.localEulerAngles;
 			newRotation.x = pNaklon;
-			this.GetComponent<Rigidbody>().transform.localEulerAngles = newRotation;
+			transform.localEulerAngles = newRotation;
 		
 		}
 		else if (pAxis > -pTempNaklonX)
 		{
-			float pNaklon = this.GetComponent<Rigidbody>().transform.localEulerAngles.x - 1 ;
-			Vector3 newRotation = this.GetComponent<Rigidbody>().transform.localEulerAngles;
+			float pNaklon = transform.localEulerAngles.x - 1 ;
+			Vector3 newRotation = transform.localEulerAngles;
 			newRotation.x = pNaklon;
-			this.GetComponent<Rigidbody>().transform.localEulerAngles = newRotation;
+			transform.localEulerAngles = newRotation;
 			
 			
 		}

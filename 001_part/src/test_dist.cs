@@ -25,7 +25,7 @@ public class test_dist : MonoBehaviour
 	}
 	
 	public IEnumerator triggereDeley(){
-		Drone_controle player = (Drone_controle)DroneObj.GetComponent(typeof(Drone_controle));
+		Drone_controle player = DroneObj.GetComponent<Drone_controle>();
 		
 		// Sound only above speed 30 while the drone is alive.
 		if(player.pSpeedReal > 30 & player.pDead == false){

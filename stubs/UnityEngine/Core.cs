@@ -222,7 +222,6 @@ namespace UnityEngine
 		internal bool awoken, started;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 		public void Invoke(string method, float time) { Engine.Invoke(this, method, time); }
 		public static void print(object message) { Debug.Log(message); }
 	}
