@@ -104,7 +104,7 @@ public class MenuSelectTrigger : MonoBehaviour
         // start the hold.
         if (!ifButtonMenu)
         {
-            Menu_script_root RootScript = (Menu_script_root)obj_root.GetComponent(typeof(Menu_script_root));
+            Menu_script_root RootScript = obj_root.GetComponent<Menu_script_root>();
             if (RootScript.ifEnabledTouch)
             {
                 GetComponent<Renderer>().material.color = color;
@@ -171,18 +171,7 @@ public class MenuSelectTrigger : MonoBehaviour
                 // Growth is per frame, not per second: each frame adds 1/500 of the start scale on
                 // every axis. At 60 fps a 0.05 s hold is about 3 frames, so roughly 0.6% larger,
                 // and a higher frame rate grows it faster.
-                float x = transform.localScale.x + StartScaleVector3.x/500f;
-                Vector3 vector = transform.localScale;
-                vector.x = x;
-                transform.localScale = vector;
-                float y = transform.localScale.y + StartScaleVector3.y/500f;
-                Vector3 vector3 = transform.localScale;
-                vector3.y = y;
-                transform.localScale = vector3;
-                float z = transform.localScale.z + StartScaleVector3.z/500f;
-                Vector3 vector5 = transform.localScale;
-                vector5.z = z;
-                transform.localScale = vector5;
+                transform.localScale += StartScaleVector3/500f;
             }
         }
     }
@@ -298,10 +287,6 @@ public class MenuSelectTrigger : MonoBehaviour
         {
             obj_root.BroadcastMessage("ViewTips");
         }
-    }
-
-    public virtual void Main()
-    {
     }
 
     /// <summary>

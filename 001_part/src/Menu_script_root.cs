@@ -169,8 +169,8 @@ public class Menu_script_root : MonoBehaviour
     {
         // Both windows are looked up by name. Start and the menu handlers send messages to them,
         // so the scene must contain objects with exactly these names.
-        objExampleWindow = (GameObject)GameObject.Find("ExampleWindow");
-        objExampleProfileWindow = (GameObject)GameObject.Find("ExampleWindowProfile");
+        objExampleWindow = GameObject.Find("ExampleWindow");
+        objExampleProfileWindow = GameObject.Find("ExampleWindowProfile");
         // Frame, battery, motor and camera default to tier 1, so a new player already owns and has
         // fitted the first part of each.
         if (!PlayerPrefs.HasKey("Frame_Progress_Pref"))
@@ -361,11 +361,11 @@ public class Menu_script_root : MonoBehaviour
             // still count as seen and do not start again.
             PlayerPrefs.SetInt("ifViewFingerCompl", 1);
             yield return new WaitForSeconds(1);
-            Transform pFinger = (Transform)Instantiate(objFinger);
+            Instantiate(objFinger);
             yield return new WaitForSeconds(4);
-            Transform pFinger2 = (Transform)Instantiate(objFinger2);
+            Instantiate(objFinger2);
             yield return new WaitForSeconds(4);
-            Transform pFinger3 = (Transform)Instantiate(objFinger3);
+            Instantiate(objFinger3);
         }
     }
 
@@ -991,10 +991,10 @@ public class Menu_script_root : MonoBehaviour
     /// </summary>
     public virtual void ChangeViewCam(bool view)
     {
-        // Both components must be on Camera_01. Otherwise the casts give null and the enable calls
+        // Both components must be on Camera_01. Otherwise GetComponent gives null and the enable calls
         // throw.
-        test_orbit pTest = (test_orbit)Camera_01.GetComponent(typeof(test_orbit));
-        SmoothFollow_menu pSmothMenu = (SmoothFollow_menu)Camera_01.GetComponent(typeof(SmoothFollow_menu));
+        test_orbit pTest = Camera_01.GetComponent<test_orbit>();
+        SmoothFollow_menu pSmothMenu = Camera_01.GetComponent<SmoothFollow_menu>();
         if (view) {
             pTest.enabled = true;
             pSmothMenu.enabled = false;
@@ -2220,7 +2220,7 @@ public class Menu_script_root : MonoBehaviour
     /// </summary>
     public virtual void AplyGuiScore(int score)
     {
-        GUI_HighSCore.text = (score + " P").ToString();
+        GUI_HighSCore.text = score + " P";
         GUI_HighSCore.GetComponent<Animation>().Rewind();
         GUI_HighSCore.GetComponent<Animation>().Play();
     }
@@ -2233,10 +2233,6 @@ public class Menu_script_root : MonoBehaviour
         ObjFader.SendMessage("OnFadeIN");
         yield return new WaitForSeconds(2);
         Application.Quit();
-    }
-
-    public virtual void Main()
-    {
     }
 
 }
