@@ -104,8 +104,7 @@ public class SOLDER_AI : MonoBehaviour
 	/// Scan radius and engage distance are the same Dist_to_Target_Max.
 	/// </summary>
 	public IEnumerator UpdateSphere () {
-		Vector3 explosionPosition = transform.position;
-		Collider[] colliders = Physics.OverlapSphere(explosionPosition, Dist_to_Target_Max);
+		Collider[] colliders = Physics.OverlapSphere(transform.position, Dist_to_Target_Max);
 		// When several colliders qualify, the last one in the array wins.
 		for (int i = 0; i < colliders.Length; i++) {
 			if(colliders[i])

@@ -213,8 +213,8 @@ public class ZOMB_AI : MonoBehaviour
 	
 	public void AddRagdoll()
 	{
-		Transform ObjShadow = Instantiate(ObjRagdoll, transform.position, transform.rotation);
-		CopyTransformsRecurse(obj_Animate.transform, ObjShadow);
+		Transform ragdoll = Instantiate(ObjRagdoll, transform.position, transform.rotation);
+		CopyTransformsRecurse(obj_Animate.transform, ragdoll);
 	}
 	
 	/// <summary>
